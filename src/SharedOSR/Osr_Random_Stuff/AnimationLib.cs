@@ -1,0 +1,22 @@
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Audio;
+using Microsoft.Xna.Framework.Content;
+using Microsoft.Xna.Framework.Graphics;
+
+namespace BelreRo
+{
+    public enum ModifyerEffects
+    {
+        Repeat, Reverse, None
+    };
+
+    public enum AnimationOrder
+    {
+        Forward, Reverse
+    }
+
+    public enum TransistionType
+    {
+        None, Fade_To, Fade_From
+    }
+}
