@@ -23,6 +23,8 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
         public Vector2 RealGamePos;
         int SWheelState;
         int LastSWheelState;
+        ButtonState lastMouseLbutton;
+        Vector2 lastMousePos;
         Game1 Parent;
 
         public TouchCollection _points;
@@ -129,6 +131,29 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
             }
 
 
+
+            // The mouse stands in for the touch screen: a left click is a tap, the held button a touch point and a drag.
+            MouseState mouse = Mouse.GetState();
+            Vector2 mousepos = new Vector2(mouse.X, mouse.Y) * Parent.XScaleMouse;
+            Rbutton = mouse.RightButton;
+            MButton = mouse.MiddleButton;
+            SWheelState = mouse.ScrollWheelValue;
+            if (mouse.LeftButton == ButtonState.Pressed)
+            {
+                Points.Add(new MyTouchCollection(mousepos));
+                if (lastMouseLbutton == ButtonState.Released)
+                {
+                    pos = mousepos;
+                    Lbutton = ButtonState.Pressed;
+                }
+                else if (mousepos != lastMousePos)
+                {
+                    Dragamount = mousepos - lastMousePos;
+                    VerticalDrag = Dragamount.Y;
+                }
+            }
+            lastMouseLbutton = mouse.LeftButton;
+            lastMousePos = mousepos;
 
             SWheelUp = false;
             SWheelDown = false;

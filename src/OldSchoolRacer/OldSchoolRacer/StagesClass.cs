@@ -14,14 +14,9 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
             BaseName = base_name;
         }
 
-        public void SetLevels(string path1, string path2, string path3, string path4, string path5)
+        public void SetLevels(string[] paths)
         {
-            LevelPath = new List<string>();
-            LevelPath.Add(path1);
-            LevelPath.Add(path2);
-            LevelPath.Add(path3);
-            LevelPath.Add(path4);
-            LevelPath.Add(path5);
+            LevelPath = new List<string>(paths);
         }
     }
 }

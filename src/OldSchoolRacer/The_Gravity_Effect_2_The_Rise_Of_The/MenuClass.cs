@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
@@ -8,7 +9,6 @@ using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
 using BelreRo;
 using BelreRo.Networking;
-using Farseer.Framework;
 
 namespace The_Gravity_Effect_2_The_Rise_Of_The
 {
@@ -112,8 +112,8 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
                             Parent.guiBatch.DrawString(Parent.FontPack.DebugFont, "NEW", new Vector2(32, pos + 3), Color.Black * (float)Math.Abs(newflasher));
                             Parent.guiBatch.DrawString(Parent.FontPack.DebugFont, "NEW", new Vector2(30, pos), Color.White * (float)Math.Abs(newflasher));
 
-                            if (Parent.GloableScores.Levels[CurrentLevelName].Scores[i].LastRank == 0)
-                                Parent.GloableScores.Levels[CurrentLevelName].Scores[i].LastRank = (byte)(i + 1);
+                            if (Parent.GloableScores.LevelScores[CurrentLevelName].Scores[i].LastRank == 0)
+                                Parent.GloableScores.LevelScores[CurrentLevelName].Scores[i].LastRank = (byte)(i + 1);
 
                         }
                         Parent.guiBatch.DrawString(Parent.FontPack.DebugFont, (i + 1).ToString() + "#", new Vector2(115, pos + 3), Color.Black);
@@ -247,6 +247,54 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
         }
 
         
+
+        public void DrawEliteHallOfFame(GameTime time)
+        {
+            string board = EliteScoreBoards[CurrentEliteHallOfFameToDraw];
+            Parent.guiBatch.Draw(BlackLevel, new Rectangle(0, 0, 800, 120), Color.Black * 0.4f);
+            Parent.guiBatch.Draw(BlackLevel, new Rectangle(0, 120, 800, 380), Color.Black * 0.4f);
+            Parent.guiBatch.DrawString(Parent.FontPack.DebugFontExtraLarge, "elite leaderboard", new Vector2(202, 12), Color.Black, 0, Vector2.Zero, 0.7f, SpriteEffects.None, 0);
+            Parent.guiBatch.DrawString(Parent.FontPack.DebugFontExtraLarge, "elite leaderboard", new Vector2(200, 10), Color.White, 0, Vector2.Zero, 0.7f, SpriteEffects.None, 0);
+            Parent.guiBatch.DrawString(Parent.FontPack.DebugFontExtraLarge, board.TrimStart('_'), new Vector2(202, 62), Color.Black, 0, Vector2.Zero, 0.5f, SpriteEffects.None, 0);
+            Parent.guiBatch.DrawString(Parent.FontPack.DebugFontExtraLarge, board.TrimStart('_'), new Vector2(200, 60), Color.Orange, 0, Vector2.Zero, 0.5f, SpriteEffects.None, 0);
+            if (CurrentEliteHallOfFameToDraw > 0)
+                Parent.guiBatch.DrawString(Parent.FontPack.DebugFontExtraLarge, "<", new Vector2(80, 40), Color.White);
+            if (CurrentEliteHallOfFameToDraw < EliteScoreBoards.Length - 1)
+                Parent.guiBatch.DrawString(Parent.FontPack.DebugFontExtraLarge, ">", new Vector2(720, 40), Color.White);
+
+            Parent.guiBatch.DrawString(Parent.FontPack.DebugFontLarge, "rank", new Vector2(112, 132), Color.Black, 0, Vector2.Zero, 0.8f, SpriteEffects.None, 0);
+            Parent.guiBatch.DrawString(Parent.FontPack.DebugFontLarge, "rank", new Vector2(110, 130), Color.Orange, 0, Vector2.Zero, 0.8f, SpriteEffects.None, 0);
+            Parent.guiBatch.DrawString(Parent.FontPack.DebugFontLarge, "player", new Vector2(212, 132), Color.Black, 0, Vector2.Zero, 0.8f, SpriteEffects.None, 0);
+            Parent.guiBatch.DrawString(Parent.FontPack.DebugFontLarge, "player", new Vector2(210, 130), Color.Orange, 0, Vector2.Zero, 0.8f, SpriteEffects.None, 0);
+            Parent.guiBatch.DrawString(Parent.FontPack.DebugFontLarge, "score", new Vector2(522, 132), Color.Black, 0, Vector2.Zero, 0.8f, SpriteEffects.None, 0);
+            Parent.guiBatch.DrawString(Parent.FontPack.DebugFontLarge, "score", new Vector2(520, 130), Color.Orange, 0, Vector2.Zero, 0.8f, SpriteEffects.None, 0);
+
+            List<PlayStru> rows = new List<PlayStru>();
+            if (board == "elite rank")
+                rows = RankScores;
+            else if (Parent.GloableScores.LevelScores.ContainsKey(board))
+                foreach (HighScore score in Parent.GloableScores.LevelScores[board].Scores)
+                    rows.Add(new PlayStru(score.Name, (int)score.Score));
+
+            for (int i = 0; i < rows.Count; i++)
+            {
+                float pos = 180 + (i * 40) + EliteOffset;
+                if (pos < 170 || pos > 480)
+                    continue;
+                Color col = Color.White;
+                if (Parent.ProfileOne.PrimaryKey != null && rows[i].Name.ToLower() == Parent.ProfileOne.PrimaryKey.ToLower())
+                    col = Color.OrangeRed;
+                if ((i + 1) % 2 == 0)
+                    Parent.guiBatch.Draw(BlackLevel, new Rectangle(0, (int)pos - 5, 800, 40), Color.Black * 0.3f);
+                string name = rows[i].Name.Length > 15 ? rows[i].Name.Substring(15) : rows[i].Name;
+                Parent.guiBatch.DrawString(Parent.FontPack.DebugFont, (i + 1).ToString() + "#", new Vector2(115, pos + 3), Color.Black);
+                Parent.guiBatch.DrawString(Parent.FontPack.DebugFont, (i + 1).ToString() + "#", new Vector2(113, pos), col);
+                Parent.guiBatch.DrawString(Parent.FontPack.DebugFont, name, new Vector2(215, pos + 3), Color.Black);
+                Parent.guiBatch.DrawString(Parent.FontPack.DebugFont, name, new Vector2(213, pos), col);
+                Parent.guiBatch.DrawString(Parent.FontPack.DebugFont, rows[i].score.ToString(), new Vector2(522, pos + 3), Color.Black);
+                Parent.guiBatch.DrawString(Parent.FontPack.DebugFont, rows[i].score.ToString(), new Vector2(520, pos), col);
+            }
+        }
 
         public void UpdateEliteHallOfFame()
         {

@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Android.Content.Res;
-using Java.IO;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Graphics;

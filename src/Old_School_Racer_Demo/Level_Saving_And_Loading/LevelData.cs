@@ -8,10 +8,7 @@ using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
 using FarseerGames.FarseerPhysics;
 using FarseerGames.FarseerPhysics.Collisions;
-using FarseerGames.FarseerPhysics.Controllers;
 using FarseerGames.FarseerPhysics.Dynamics;
-using FarseerGames.FarseerPhysics.DebugViews;
-using FarseerGames.FarseerPhysics.Mathematics;
 using The_Gravity_Effect_2_The_Rise_Of_The;
 
 namespace Level_Saving_And_Loading

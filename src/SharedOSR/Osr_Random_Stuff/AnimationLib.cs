@@ -7,12 +7,12 @@ namespace BelreRo
 {
     public enum ModifyerEffects
     {
-        Repeat, Reverse, None
+        Loop, Reverse, None
     };
 
     public enum AnimationOrder
     {
-        Forward, Reverse
+        Normal, Reverse
     }
 
     public enum TransistionType

@@ -2,14 +2,11 @@ using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.GamerServices;
-using Farseer.Xna.Framework;
-using Farseer.Xna.Framework.Joints;
-using BelreRo; using BelreRo.Debug;
+using BelreRo;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using BelreRo.Networking;
-using Farseer.Collision;
 namespace The_Gravity_Effect_2_The_Rise_Of_The
 {
     public partial class MenuClass
@@ -36,7 +33,7 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
                 if (BuildLevelNameCatch == true)
                 {
                     severlvlnames.Clear();
-                    foreach (KeyValuePair<string, LevelScoreCollection> level in Parent.GloableScores.Levels)
+                    foreach (KeyValuePair<string, LevelScoreCollection> level in Parent.GloableScores.LevelScores)
                     {
                         severlvlnames.Add(level.Key);
                     }
@@ -56,13 +53,13 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
                 }
                 {
                     bool justattempts = false;
-                    if (!Parent.GloableScores.Levels.ContainsKey(severlvlnames[currentleveltosycn]))
+                    if (!Parent.GloableScores.LevelScores.ContainsKey(severlvlnames[currentleveltosycn]))
                     {
                         justattempts = true;
                     }
                     else
                     {
-                        TimeSpan timetocheck = DateTime.UtcNow - Parent.GloableScores.Levels[severlvlnames[currentleveltosycn]].DateLastScyned;
+                        TimeSpan timetocheck = DateTime.UtcNow - Parent.GloableScores.LevelScores[severlvlnames[currentleveltosycn]].DateLastScyned;
                         if (timetocheck.TotalMinutes > SyncTimes[CurrentSyncTimeSetting])
                         {
                             SeverLeaderboard.SyncScoresFromSever(severlvlnames[currentleveltosycn]);
@@ -486,25 +483,25 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
 
                 float[] Times = MedalHandler.GetTimes(LevelNames[currentLevelSelected]);
 
-                Parent.guiBatch.DrawString(Parent.FontPack.DebugFont, BelreRo.Timespan_To_String(TimeSpan.FromMilliseconds(Times[0])), new Vector2(382, 115),
+                Parent.guiBatch.DrawString(Parent.FontPack.DebugFont, BelreRo.Class1.Timespan_To_String(TimeSpan.FromMilliseconds(Times[0])), new Vector2(382, 115),
                     Color.Black * FadeToLevels, 0.0f, Vector2.Zero, 0.8f, SpriteEffects.None,0);
-                Parent.guiBatch.DrawString(Parent.FontPack.DebugFont, BelreRo.Timespan_To_String(TimeSpan.FromMilliseconds(Times[0])), new Vector2(380, 113),
+                Parent.guiBatch.DrawString(Parent.FontPack.DebugFont, BelreRo.Class1.Timespan_To_String(TimeSpan.FromMilliseconds(Times[0])), new Vector2(380, 113),
                     Color.White * FadeToLevels, 0.0f, Vector2.Zero, 0.8f, SpriteEffects.None, 0);
                 Parent.guiBatch.Draw(Parent.TexturePack.Medals[1],
                            new Vector2(550,100),
                            null, Color.White * FadeToLevels, 0.0f, Vector2.Zero, 0.6f,
                            SpriteEffects.None, 0);
-                Parent.guiBatch.DrawString(Parent.FontPack.DebugFont, BelreRo.Timespan_To_String(TimeSpan.FromMilliseconds(Times[1])), new Vector2(622, 115),
+                Parent.guiBatch.DrawString(Parent.FontPack.DebugFont, BelreRo.Class1.Timespan_To_String(TimeSpan.FromMilliseconds(Times[1])), new Vector2(622, 115),
                     Color.Black * FadeToLevels, 0.0f, Vector2.Zero, 0.8f, SpriteEffects.None, 0);
-                Parent.guiBatch.DrawString(Parent.FontPack.DebugFont, BelreRo.Timespan_To_String(TimeSpan.FromMilliseconds(Times[1])), new Vector2(620,113),
+                Parent.guiBatch.DrawString(Parent.FontPack.DebugFont, BelreRo.Class1.Timespan_To_String(TimeSpan.FromMilliseconds(Times[1])), new Vector2(620,113),
                     Color.White * FadeToLevels, 0.0f, Vector2.Zero, 0.8f, SpriteEffects.None, 0);
                 Parent.guiBatch.Draw(Parent.TexturePack.Medals[2],
                            new Vector2(440, 150),
                            null, Color.White * FadeToLevels, 0.0f, Vector2.Zero, 0.6f,
                            SpriteEffects.None, 0);
-                Parent.guiBatch.DrawString(Parent.FontPack.DebugFont, BelreRo.Timespan_To_String(TimeSpan.FromMilliseconds(Times[2])), new Vector2(512, 165),
+                Parent.guiBatch.DrawString(Parent.FontPack.DebugFont, BelreRo.Class1.Timespan_To_String(TimeSpan.FromMilliseconds(Times[2])), new Vector2(512, 165),
                     Color.Black * FadeToLevels, 0.0f, Vector2.Zero, 0.8f, SpriteEffects.None, 0);
-                Parent.guiBatch.DrawString(Parent.FontPack.DebugFont, BelreRo.Timespan_To_String(TimeSpan.FromMilliseconds(Times[2])), new Vector2(510, 163),
+                Parent.guiBatch.DrawString(Parent.FontPack.DebugFont, BelreRo.Class1.Timespan_To_String(TimeSpan.FromMilliseconds(Times[2])), new Vector2(510, 163),
                     Color.White * FadeToLevels, 0.0f, Vector2.Zero, 0.8f, SpriteEffects.None, 0);
 
                 Parent.guiBatch.DrawString(Parent.FontPack.DebugFont, "Personal Best", new Vector2(432, 222),
