@@ -1,4 +1,5 @@
 using Microsoft.Xna.Framework;
+using FarseerGames.FarseerPhysics.Dynamics;
 using FarseerGames.FarseerPhysics.Dynamics.Joints;
 using FarseerGames.FarseerPhysics.Factories;
 using Level_Saving_And_Loading;
@@ -20,6 +21,16 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
             Type = type;
             Rect = new Rectangle((int)((center.X - 50) * 0.625f), (int)((center.Y - 50) * 0.625f), 100, 100);
         }
+
+        public void Update(Vector2 bikepos)
+        {
+            if (!Rect.Contains(bikepos))
+                return;
+            if (Type == 0)
+                Parent.CheckPointStartLoc = Rect.Center.ToVector2();
+            else if (Type == 1)
+                Parent.Player1.Give_Damage(100, false);
+        }
     }
 
     // An area that sends the bike to the teleporter it links to.
@@ -27,12 +38,28 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
     {
         public Rectangle Rect;
         public int LinkToTeliporter = -1;
+        public bool BikeInside;
         private Game1 Parent;
 
         public TeliporterClass(Rectangle rect, Game1 theparent)
         {
             Parent = theparent;
             Rect = new Rectangle((int)(rect.X * 0.625f), (int)(rect.Y * 0.625f), (int)(rect.Width * 0.625f), (int)(rect.Height * 0.625f));
+        }
+
+        // On entering, the bike goes to the same place in the linked teleporter (and is inside it, so not sent back).
+        public void Update(Vector2 bikepos)
+        {
+            bool inside = Rect.Contains(bikepos);
+            if (inside && !BikeInside && LinkToTeliporter >= 0 && LinkToTeliporter < Parent.TeleporterPointer && Parent.GameTeleporters[LinkToTeliporter] != null)
+            {
+                TeliporterClass to = Parent.GameTeleporters[LinkToTeliporter];
+                foreach (Body b in Parent.BikeBodies())
+                    b.Position += (to.Rect.Center - Rect.Center).ToVector2();
+                to.BikeInside = true;
+                inside = false;
+            }
+            BikeInside = inside;
         }
     }
 

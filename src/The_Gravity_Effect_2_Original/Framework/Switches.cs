@@ -3,6 +3,7 @@ using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework;
 using FarseerGames.FarseerPhysics.Dynamics;
 using FarseerGames.FarseerPhysics.Collisions;
+using FarseerGames.FarseerPhysics.Factories;
 
 namespace The_Gravity_Effect_2_The_Rise_Of_The
 {
@@ -42,6 +43,12 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
         {
             parent = theparent;
             FirstTime = false;
+            center = new Vector2(20, 10);
+            body = BodyFactory.Instance.CreateRectangleBody(parent.physicsSimulator, center.X * 2, center.Y * 2, 1);
+            Col = GeomFactory.Instance.CreateRectangleGeom(parent.physicsSimulator, body, center.X * 2, center.Y * 2, 0);
+            body.IsStatic = true;
+            body.Position = pos * 0.625f;
+            body.Rotation = rot;
             point1 = body.Position;
             point2 = body.Position;
             point3 = body.Position;

@@ -465,7 +465,7 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
 
         public void Update(ref GameTime time)
         {
-            if (!this.showhalloffame && Parent.gameMouse.Clicked_Left() && new Rectangle(700, 0, 100, 80).Contains(new Point((int)this.Parent.gameMouse.pos.X, (int)this.Parent.gameMouse.pos.Y)))
+            if (!this.showhalloffame && this.CurrentMenu != "splashscreen" && Parent.gameMouse.Clicked_Left() && new Rectangle(700, 0, 100, 80).Contains(new Point((int)this.Parent.gameMouse.pos.X, (int)this.Parent.gameMouse.pos.Y)))
             {
                 this.Parent.GameMusic.IsMute = !this.Parent.GameMusic.IsMute;
             }
