@@ -179,15 +179,15 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
                 LoadProfile = false;
                 ProflieSaving.Load();
             }
-            if (Menus.SaveSoon)
-            {
-                Menus.SaveSoon = false;
-                ProflieSaving.Save();
-            }
             if (_Req_Add_Score)
             {
                 _Req_Add_Score = false;
                 GloableScores.Add_Score(ProfileOne.PrimaryKey, _Req_Score_To_Add, _Req_thecurrentlevel, true);
+            }
+            if (Menus.SaveSoon)
+            {
+                Menus.SaveSoon = false;
+                ProflieSaving.Save();
             }
             if (_Req_Get_Top_50)
             {

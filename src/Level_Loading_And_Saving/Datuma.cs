@@ -146,10 +146,18 @@ namespace Level_Saving_And_Loading
         
         public float FileVersion;
 
+        // The game shows a level at 0.625 of the editor's units (LevelData.LoadLevel); a saved level is in the editor's.
+        const float ToEditor = 1 / 0.625f;
+
+        static Rectangle EditorRect(Rectangle r)
+        {
+            return new Rectangle((int)Math.Round(r.X * ToEditor), (int)Math.Round(r.Y * ToEditor), (int)Math.Round(r.Width * ToEditor), (int)Math.Round(r.Height * ToEditor));
+        }
+
 
         public Datuma(The_Gravity_Effect_2_The_Rise_Of_The.Game1 parent)
         {
-            StartLocPlayerOne = parent.Player1StartLoc;
+            StartLocPlayerOne = parent.Player1StartLoc * ToEditor;
 
             Level_Editor_Set = parent.Level_Editor_Texture_Set;
 
@@ -160,12 +168,12 @@ namespace Level_Saving_And_Loading
 
             //Camera 
             Camera_Min = new Point();
-            Camera_Min.X = parent.camera.CamaraBoundryLeft;
-            Camera_Min.Y = parent.camera.CamaraBoundryUp;
+            Camera_Min.X = (int)(parent.camera.CamaraBoundryLeft * ToEditor);
+            Camera_Min.Y = (int)(parent.camera.CamaraBoundryUp * ToEditor);
 
             Camera_Max = new Point();
-            Camera_Max.X = parent.camera.CamaraBoundryRight;
-            Camera_Max.Y = parent.camera.CamaraBoundryDown;
+            Camera_Max.X = (int)(parent.camera.CamaraBoundryRight * ToEditor);
+            Camera_Max.Y = (int)(parent.camera.CamaraBoundryDown * ToEditor);
 
            Day_System = parent.Day_System;
 
@@ -189,7 +197,7 @@ namespace Level_Saving_And_Loading
             TheCoinPos = new List<Vector2>();
             foreach (The_Gravity_Effect_2_The_Rise_Of_The.CoinClass c in parent.CoinPos)
             {
-                TheCoinPos.Add(c.Pos);
+                TheCoinPos.Add(c.Pos * ToEditor);
             }
             #endregion
 
@@ -206,12 +214,12 @@ namespace Level_Saving_And_Loading
             {
                 if (parent.GameRegions[i] != null)
                 {
-                    regionpos[i] = parent.GameRegions[i].Rect;
+                    regionpos[i] = EditorRect(parent.GameRegions[i].Rect);
                     thetype[i] = parent.GameRegions[i].Type;
                     idnumber[i] = parent.GameRegions[i].idnumber;
 
-                    region_width[i] = parent.GameRegions[i].Rect.Width;
-                    region_height[i] = parent.GameRegions[i].Rect.Height;
+                    region_width[i] = (int)Math.Round(parent.GameRegions[i].Rect.Width * ToEditor);
+                    region_height[i] = (int)Math.Round(parent.GameRegions[i].Rect.Height * ToEditor);
 
                     region_timer[i] = parent.GameRegions[i].LenghtOfActivation;
                 }
@@ -231,7 +239,7 @@ namespace Level_Saving_And_Loading
                 if (parent.GameLights[i] != null)
                 {
                     light_IsPointLight[i] = parent.GameLights[i].IsPointLight;
-                    light_Pos[i] = parent.GameLights[i].Pos;
+                    light_Pos[i] = parent.GameLights[i].Pos * ToEditor;
                     lightBrightness[i] = parent.GameLights[i].Brightness;
                 }
                 else
@@ -290,7 +298,7 @@ namespace Level_Saving_And_Loading
 
                     obj_Enabled[i] = parent.GameObjects[i].body.Enabled;
                     
-                    objectpos[i] = parent.GameObjects[i].body.Position;
+                    objectpos[i] = parent.GameObjects[i].body.Position * ToEditor;
                     rotation[i] = parent.GameObjects[i].body.Rotation;
                     vel[i] = parent.GameObjects[i].body.LinearVelocity;
                     Static[i] = parent.GameObjects[i].body.IsStatic;
@@ -311,13 +319,13 @@ namespace Level_Saving_And_Loading
                     Vector2[] v = new Vector2[obj_Points_Pointer[i]];
                     for (int t = 0; t < parent.GameObjects[i].Col.WorldVertices.Count; t++)
                     {
-                        v[t].X = parent.GameObjects[i].Col.LocalVertices[t].X + parent.GameObjects[i].center.X; ;
-                        v[t].Y = parent.GameObjects[i].Col.LocalVertices[t].Y + parent.GameObjects[i].center.Y; ;
+                        v[t].X = (parent.GameObjects[i].Col.LocalVertices[t].X + parent.GameObjects[i].center.X) * ToEditor;
+                        v[t].Y = (parent.GameObjects[i].Col.LocalVertices[t].Y + parent.GameObjects[i].center.Y) * ToEditor;
                     }
                     obj_Points[i] = new pointd(v, obj_Points_Pointer[i], parent.GameObjects[i].Tiles, parent.GameObjects[i].Tiles_Layer,parent.GameObjects[i].Tiles_Set);
 
-                    obj_startpoint[i] = parent.GameObjects[i]._Moving_Pos_One;
-                    obj_endpoint[i] = parent.GameObjects[i]._Moving_Pos_Two;
+                    obj_startpoint[i] = parent.GameObjects[i]._Moving_Pos_One * ToEditor;
+                    obj_endpoint[i] = parent.GameObjects[i]._Moving_Pos_Two * ToEditor;
 
                     obj_bounce[i] = parent.GameObjects[i].IsBouncy;
                     obj_slow[i] = parent.GameObjects[i].IsSlow;
@@ -349,7 +357,7 @@ namespace Level_Saving_And_Loading
             {
                 if (parent.GameGravityFields[i] != null)
                 {
-                    gravpos[i] = parent.GameGravityFields[i].rect;
+                    gravpos[i] = EditorRect(parent.GameGravityFields[i].rect);
                     gravity[i] = parent.GameGravityFields[i].gravity;
                     recttype[i] = parent.GameGravityFields[i].RectField;
                     on[i] = parent.GameGravityFields[i].on;
@@ -380,7 +388,7 @@ namespace Level_Saving_And_Loading
             {
                 if (parent.GameSwitchs[i] != null)
                 {
-                    switchpos[i] = parent.GameSwitchs[i].body.Position;
+                    switchpos[i] = parent.GameSwitchs[i].body.Position * ToEditor;
                     gravlinkto[i] = parent.GameSwitchs[i].gravityfieldid;
                     switchrotation[i] = parent.GameSwitchs[i].body.Rotation;
                     switchstayon[i] = parent.GameSwitchs[i].StayOn;
@@ -411,7 +419,7 @@ namespace Level_Saving_And_Loading
             {
                 if (parent.GameTeleporters[i] != null)
                 {
-                    teleporterspos[i] = parent.GameTeleporters[i].Rect;
+                    teleporterspos[i] = EditorRect(parent.GameTeleporters[i].Rect);
                     linkto[i] = parent.GameTeleporters[i].LinkToTeliporter;
                 }
                 else
@@ -436,7 +444,7 @@ namespace Level_Saving_And_Loading
                 if (parent.GameBackDrops[i] != null)
                 {
                     layer[i] = parent.GameBackDrops[i].Layer;
-                    backdroppos[i] = parent.GameBackDrops[i].Pos;
+                    backdroppos[i] = parent.GameBackDrops[i].Pos * ToEditor;
                     backdropimgid[i] = parent.GameBackDrops[i].imgid;
                     backdroprotation[i] = 0;
                     LockTheXAxis[i] = parent.GameBackDrops[i].LockXAxis;
@@ -462,7 +470,7 @@ namespace Level_Saving_And_Loading
                 }
                 else
                 {
-                    Joints[i] = new jointdata(parent.GameJoints[i].body1, parent.GameJoints[i].body2, parent.GameJoints[i].Joint.Anchor);
+                    Joints[i] = new jointdata(parent.GameJoints[i].body1, parent.GameJoints[i].body2, parent.GameJoints[i].Joint.Anchor * ToEditor);
                 }
             }
 
@@ -477,7 +485,7 @@ namespace Level_Saving_And_Loading
                 {
                     Partical_Type[i] = parent.GameParticalTrigger[i].Partical_Id;
                     Partical_On_Col[i] = parent.GameParticalTrigger[i].On_Collision;
-                    Partical_Pos[i] = parent.GameParticalTrigger[i].Area;
+                    Partical_Pos[i] = EditorRect(parent.GameParticalTrigger[i].Area);
                 }
                 else
                 {

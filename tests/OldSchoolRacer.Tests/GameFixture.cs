@@ -1,4 +1,6 @@
 using System;
+using System.IO.IsolatedStorage;
+using System.Reflection;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
 using The_Gravity_Effect_2_The_Rise_Of_The;
@@ -6,20 +8,32 @@ using Xunit;
 
 namespace OldSchoolRacer.Tests
 {
-    // One game for the tests that need it: Game1 as Activity1 creates it, run a frame at a time.
+    // One game for the tests that need it: Game1 as Activity1 creates it, stepped a frame (20 ms) at a time.
     public class GameFixture : IDisposable
     {
+        static readonly MethodInfo UpdateMethod = typeof(Game).GetMethod("Update", BindingFlags.NonPublic | BindingFlags.Instance);
+        static readonly MethodInfo DrawMethod = typeof(Game).GetMethod("Draw", BindingFlags.NonPublic | BindingFlags.Instance);
         public Game1 Game = new Game1();
         public GameTime Time = new GameTime(TimeSpan.Zero, TimeSpan.FromMilliseconds(20));
 
         public GameFixture()
         {
             Game.RunOneFrame();
+            // Start from no saved profile, leaderboards or config
+            using (IsolatedStorageFile store = IsolatedStorageFile.GetUserStoreForApplication())
+                foreach (string file in store.GetFileNames())
+                    store.DeleteFile(file);
         }
 
-        public void Frame()
+        // One frame of Game1's loop: Update, then Draw.
+        public void Step(int frames = 1)
         {
-            Game.RunOneFrame();
+            for (int i = 0; i < frames; i++)
+            {
+                Time = new GameTime(Time.TotalGameTime + Time.ElapsedGameTime, Time.ElapsedGameTime);
+                UpdateMethod.Invoke(Game, new object[] { Time });
+                DrawMethod.Invoke(Game, new object[] { Time });
+            }
         }
 
         // A tap at x, y as the touch screen (or a mouse click) gives it, handed to the menus as Game1 does.
@@ -30,6 +44,41 @@ namespace OldSchoolRacer.Tests
             Game.gameMouse.Lbutton = ButtonState.Pressed;
             Game.Menus.Update(ref Time);
             Game.gameMouse.Lbutton = ButtonState.Released;
+        }
+
+        // The phone's Back key, handed to the menus.
+        public void Back()
+        {
+            Game.LastPad1 = new GamePadState();
+            Game.Pad1 = new GamePadState(Vector2.Zero, Vector2.Zero, 0, 0, Buttons.Back);
+            Game.Menus.Update(ref Time);
+            Game.LastPad1 = Game.Pad1 = new GamePadState();
+        }
+
+        // From the stage list: opens the stage's level list (the boxes slide away first).
+        public void OpenStage(int stage)
+        {
+            Game.Menus.CurrentMenu = "stageselect";
+            Tap(140, 70 + 100 * stage);
+            Step(60);
+        }
+
+        // From the level list: plays the level, starts from bike select and lets the bike go (the first accelerate).
+        public void StartLevel(int level)
+        {
+            Tap(140, 70 + 70 * level);
+            Tap(500, 70);
+            Step();
+            Tap(400, 220);
+            Step();
+            Game.Player1.Frame_body.IsStatic = false;
+        }
+
+        // Rides until the ride ends, at most the given number of frames.
+        public void Ride(int frames)
+        {
+            for (int i = 0; i < frames && Game.GameMode; i++)
+                Step();
         }
 
         public void Dispose()

@@ -15,12 +15,12 @@ namespace OldSchoolRacer.Tests
         public void GameStartsOnSplashScreenAndPlayBandOpensMainMenu()
         {
             f.Game.Menus.CurrentMenu = "splashscreen";
-            f.Frame();
+            f.Step();
             Assert.Equal("splashscreen", f.Game.Menus.CurrentMenu);
             f.Tap(400, 370);
             Assert.Equal("mainmenu", f.Game.Menus.CurrentMenu);
             Assert.True(f.Game.LoadProfile);
-            f.Frame();
+            f.Step();
             Assert.False(f.Game.LoadProfile);
             Assert.EndsWith("$" + f.Game.ProfileOne.gamertag.ToLower(), f.Game.ProfileOne.PrimaryKey);
         }

@@ -1,0 +1,174 @@
+using System;
+using System.IO;
+using Microsoft.Xna.Framework;
+using FarseerGames.FarseerPhysics.Dynamics;
+using The_Gravity_Effect_2_The_Rise_Of_The;
+using Xunit;
+
+namespace OldSchoolRacer.Tests
+{
+    [Collection("game")]
+    public class RideTests
+    {
+        readonly GameFixture f;
+        public RideTests(GameFixture fixture) { f = fixture; }
+
+        [Fact]
+        public void EveryDemoLevelIsRiddenFromBikeSelectToItsFinish()
+        {
+            string[] stages = { "easy", "beginner", "normal" };
+            f.Game.LoadProfile = true;
+            f.Step();
+            for (int s = 0; s < 3; s++)
+            {
+                f.OpenStage(s);
+                for (int l = 0; l < 5; l++)
+                {
+                    string level = stages[s] + (l + 1);
+                    int attempts = f.Game.Player1._Number_Of_Attemps;
+                    f.StartLevel(l);
+                    Assert.True(f.Game.GameMode);
+                    Assert.Equal(attempts + 1, f.Game.Player1._Number_Of_Attemps);
+                    f.Ride(400);
+                    Assert.False(f.Game.GameMode, level + " was not finished");
+                    Assert.Contains(level, f.Game.Menus.LevelsCompleted);
+                    Assert.True(f.Game.Menus.showhalloffame);
+                    Assert.Equal(0, f.Game.Menus.MedalHandler.GotMedal(level));
+                    f.Step();
+                    Assert.Contains(f.Game.GloableScores.LevelScores[level].Scores, r => r.Name == f.Game.ProfileOne.PrimaryKey);
+                    f.Tap(100, 300);
+                }
+                f.Back();
+            }
+        }
+
+        [Fact]
+        public void ASavedLevelLoadsBackToTheSameLevel()
+        {
+            f.Game.LevelSavingLoading.LoadLevel("Content/Levels/normal/normal levels03.map");
+            Vector2 start = f.Game.Player1StartLoc;
+            Vector2 platform = f.Game.GameObjects[1].body.Position;
+            Vector2 corner = f.Game.GameObjects[1].Col.WorldVertices[0];
+            Rectangle region = f.Game.GameRegions[0].Rect;
+            Vector2 finish = f.Game.GameBackDrops[0].Pos;
+            Vector2 coin = f.Game.CoinPos[1].Pos;
+            Vector2 anchor = f.Game.GameJoints[0].Joint.Anchor;
+            f.Game.LevelSavingLoading.Save(Path.Combine(AppContext.BaseDirectory, "saved level.map"));
+            f.Step();
+            f.Game.LevelSavingLoading.Load("saved level.map", false);
+            f.Step();
+            Assert.Equal(start, f.Game.Player1StartLoc);
+            Assert.Equal(platform, f.Game.GameObjects[1].body.Position);
+            Assert.Equal(corner.X, f.Game.GameObjects[1].Col.WorldVertices[0].X, 3);
+            Assert.Equal(region, f.Game.GameRegions[0].Rect);
+            Assert.Equal(finish, f.Game.GameBackDrops[0].Pos);
+            Assert.Equal(coin, f.Game.CoinPos[1].Pos);
+            Assert.Equal(anchor, f.Game.GameJoints[0].Joint.Anchor);
+        }
+
+        [Fact]
+        public void CheckpointRegionSetsTheRestartAndDamageRegionKills()
+        {
+            f.Game.LevelSavingLoading.LoadLevel("Content/Levels/beginner/beginner levels03.map");
+            f.Game.LoadLevelStart(false);
+            RegionClass checkpoint = f.Game.GameRegions[0], damage = f.Game.GameRegions[1];
+            damage.Update(checkpoint.Rect.Center.ToVector2());
+            Assert.True(f.Game.Player1.Alive);
+            checkpoint.Update(checkpoint.Rect.Center.ToVector2());
+            Assert.Equal(checkpoint.Rect.Center.ToVector2(), f.Game.CheckPointStartLoc);
+            damage.Update(damage.Rect.Center.ToVector2());
+            Assert.False(f.Game.Player1.Alive);
+            f.Game.Player1.update(ref f.Time);
+            Assert.True(f.Game.Player1.Alive);
+            Assert.True(f.Game.Player1.Frame_body.IsStatic);
+        }
+
+        [Fact]
+        public void TeleporterSendsTheBikeToItsLinkAndNotBack()
+        {
+            f.Game.LevelSavingLoading.LoadLevel("Content/Levels/easy/easy levels04.map");
+            f.Game.LoadLevelStart(false);
+            TeliporterClass from = f.Game.GameTeleporters[0], to = f.Game.GameTeleporters[1];
+            Vector2 offset = (from.Rect.Center - f.Game.Player1.Frame_body.Position.ToPoint()).ToVector2();
+            foreach (Body b in f.Game.BikeBodies())
+                b.Position += offset;
+            Vector2 arrival = f.Game.Player1.Frame_body.Position + (to.Rect.Center - from.Rect.Center).ToVector2();
+            from.Update(f.Game.Player1.Frame_body.Position);
+            Assert.Equal(arrival, f.Game.Player1.Frame_body.Position);
+            to.Update(f.Game.Player1.Frame_body.Position);
+            Assert.Equal(arrival, f.Game.Player1.Frame_body.Position);
+        }
+
+        [Fact]
+        public void FieldPullsTheBikeWithItsOwnGravity()
+        {
+            f.Game.LevelSavingLoading.LoadLevel("Content/Levels/easy/easy levels03.map");
+            f.Game.Menus.CurrentLevel = "easy3";
+            f.Game.LoadLevelStart(false);
+            f.Game.GameMode = true;
+            f.Game.Player1.Frame_body.IsStatic = false;
+            Vector2 before = f.Game.Player1.Rider._Torso_Body.Position;
+            f.Step(10);
+            Vector2 after = f.Game.Player1.Rider._Torso_Body.Position;
+            Assert.True(after.X > before.X + 5);
+            Assert.Equal(before.Y, after.Y, 3);
+            f.Game.GameGravityFields[0].on = false;
+            f.Step(10);
+            Assert.True(f.Game.Player1.Rider._Torso_Body.Position.Y > after.Y + 5);
+            f.Game.GameMode = false;
+        }
+
+        [Fact]
+        public void CoinsAreCollectedOnTheWay()
+        {
+            f.Game.LevelSavingLoading.LoadLevel("Content/Levels/easy/easy levels01.map");
+            f.Game.Menus.CurrentLevel = "easy1";
+            f.Game.LoadLevelStart(false);
+            f.Game.GameMode = true;
+            f.Game.Player1.Frame_body.IsStatic = false;
+            f.Step(40);
+            Assert.Equal(1, f.Game.GameMode_Coins_Collected);
+            Assert.True(f.Game.CoinPos[0].Collected);
+            Assert.False(f.Game.CoinPos[1].Collected);
+            f.Game.LoadLevelStart(true);
+            Assert.Equal(0, f.Game.GameMode_Coins_Collected);
+            Assert.False(f.Game.CoinPos[0].Collected);
+            f.Game.GameMode = false;
+        }
+
+        [Fact]
+        public void SwitchTurnsItsFieldOnWhenTheBikeReachesIt()
+        {
+            f.Game.LevelSavingLoading.LoadLevel("Content/Levels/easy/easy levels05.map");
+            f.Game.Menus.CurrentLevel = "easy5";
+            f.Game.LoadLevelStart(false);
+            f.Game.GameMode = true;
+            Assert.False(f.Game.GameGravityFields[0].on);
+            f.Game.Player1.Frame_body.IsStatic = false;
+            f.Step(40);
+            Assert.True(f.Game.GameSwitchs[0].Activated);
+            Assert.True(f.Game.GameGravityFields[0].on);
+            f.Game.GameMode = false;
+        }
+
+        [Fact]
+        public void GhostOfAFasterRunReplacesTheSlowerPersonalBest()
+        {
+            GhostDataHandler ghosts = f.Game.GhostLevelData;
+            f.Game.Menus.CurrentLevel = "ghost test";
+            ghosts.ClearTemp();
+            ghosts.Update(TimeSpan.Zero);
+            ghosts.Update(TimeSpan.FromMilliseconds(600));
+            ghosts.End(2000);
+            GhostData best = ghosts.PersonalData.Find(g => g.LevelName == "ghost test");
+            Assert.Equal(new[] { 0f, 600f, 2000f }, best.Segments.ConvertAll(s => s.timestep));
+            ghosts.ClearTemp();
+            ghosts.End(3000);
+            Assert.Equal(2000f, ghosts.PersonalData.Find(g => g.LevelName == "ghost test").Segments[^1].timestep);
+            ghosts.ClearTemp();
+            ghosts.End(1500);
+            Assert.Equal(1500f, ghosts.PersonalData.Find(g => g.LevelName == "ghost test").Segments[^1].timestep);
+            ghosts.PersonalData.RemoveAll(g => g.LevelName == "ghost test");
+        }
+    }
+}
