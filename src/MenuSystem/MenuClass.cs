@@ -474,12 +474,6 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
                HideLogo = false;
                SaveSoon = true;
             }
-            if (Parent.Pad1.Buttons.Back == ButtonState.Pressed)
-            {
-                ShowOptions = false;
-                HideLogo = false;
-            }
-
             if (Parent.gameMouse.Clicked_Left())
             {
                 int MouseX = (int)Parent.gameMouse.pos.X;

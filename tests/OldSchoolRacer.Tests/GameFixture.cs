@@ -13,13 +13,19 @@ namespace OldSchoolRacer.Tests
     {
         static readonly MethodInfo UpdateMethod = typeof(Game).GetMethod("Update", BindingFlags.NonPublic | BindingFlags.Instance);
         static readonly MethodInfo DrawMethod = typeof(Game).GetMethod("Draw", BindingFlags.NonPublic | BindingFlags.Instance);
-        public Game1 Game = new Game1();
+        public Game1 Game;
         public GameTime Time = new GameTime(TimeSpan.Zero, TimeSpan.FromMilliseconds(20));
 
         public GameFixture()
         {
+            ClearStorage();
+            Game = new Game1();
             Game.RunOneFrame();
-            // Start from no saved profile, leaderboards or config
+        }
+
+        // No saved profile, leaderboards or config
+        public static void ClearStorage()
+        {
             using (IsolatedStorageFile store = IsolatedStorageFile.GetUserStoreForApplication())
                 foreach (string file in store.GetFileNames())
                     store.DeleteFile(file);
