@@ -19,6 +19,8 @@ namespace OldSchoolRacer.Tests
         public GameFixture()
         {
             ClearStorage();
+            // The launcher activity, as the host creates it; it hands the buy link to the store
+            Activity1.This = new Activity1();
             Game = new Game1();
             Game.RunOneFrame();
         }
@@ -50,6 +52,22 @@ namespace OldSchoolRacer.Tests
             Game.gameMouse.Lbutton = ButtonState.Pressed;
             Game.Menus.Update(ref Time);
             Game.gameMouse.Lbutton = ButtonState.Released;
+        }
+
+        // Back to the main menu from wherever the last test left the menus.
+        public void Reset()
+        {
+            Game.GameMode = false;
+            Game.Menus.SelectingBike = false;
+            Game.Menus.ShowEliteHallOfFame = false;
+            Game.Menus.showhalloffame = false;
+            Game.Menus.CurrentMenu = "stageselect";
+            Back();
+            Back();
+            Back();
+            Game.Menus.CurrentMenu = "stageselect";
+            Step(40);
+            Game.Menus.CurrentMenu = "mainmenu";
         }
 
         // The phone's Back key, handed to the menus.

@@ -11,7 +11,7 @@ namespace OldSchoolRacer.Tests
     public class RideTests
     {
         readonly GameFixture f;
-        public RideTests(GameFixture fixture) { f = fixture; }
+        public RideTests(GameFixture fixture) { f = fixture; f.Reset(); }
 
         [Fact]
         public void EveryDemoLevelIsRiddenFromBikeSelectToItsFinish()
