@@ -453,7 +453,8 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
 
         protected override void OnExiting(object sender, ExitingEventArgs args)
         {
-            ProflieSaving.Save();
+            if (ProflieSaving.HasLoaded)
+                ProflieSaving.Save();
             base.OnExiting(sender, args);
         }
     }

@@ -13,6 +13,15 @@ namespace OldSchoolRacer.Tests
         readonly GameFixture f;
         public RideTests(GameFixture fixture) { f = fixture; f.Reset(); }
 
+        // A ride of the level as the start from bike select begins it, held still
+        void Begin(string stage, int level)
+        {
+            f.Game.LevelSavingLoading.LoadLevel("Content/Levels/" + stage + "/" + stage + " levels0" + level + ".map");
+            f.Game.Menus.CurrentLevel = stage + level;
+            f.Game.LoadLevelStart(false);
+            f.Game.GameMode = true;
+        }
+
         [Fact]
         public void EveryDemoLevelIsRiddenFromBikeSelectToItsFinish()
         {
@@ -69,8 +78,7 @@ namespace OldSchoolRacer.Tests
         [Fact]
         public void CheckpointRegionSetsTheRestartAndDamageRegionKills()
         {
-            f.Game.LevelSavingLoading.LoadLevel("Content/Levels/beginner/beginner levels03.map");
-            f.Game.LoadLevelStart(false);
+            Begin("beginner", 3);
             RegionClass checkpoint = f.Game.GameRegions[0], damage = f.Game.GameRegions[1];
             damage.Update(checkpoint.Rect.Center.ToVector2());
             Assert.True(f.Game.Player1.Alive);
@@ -86,8 +94,7 @@ namespace OldSchoolRacer.Tests
         [Fact]
         public void TeleporterSendsTheBikeToItsLinkAndNotBack()
         {
-            f.Game.LevelSavingLoading.LoadLevel("Content/Levels/easy/easy levels04.map");
-            f.Game.LoadLevelStart(false);
+            Begin("easy", 4);
             TeliporterClass from = f.Game.GameTeleporters[0], to = f.Game.GameTeleporters[1];
             Vector2 offset = (from.Rect.Center - f.Game.Player1.Frame_body.Position.ToPoint()).ToVector2();
             foreach (Body b in f.Game.BikeBodies())
@@ -102,10 +109,7 @@ namespace OldSchoolRacer.Tests
         [Fact]
         public void FieldPullsTheBikeWithItsOwnGravity()
         {
-            f.Game.LevelSavingLoading.LoadLevel("Content/Levels/easy/easy levels03.map");
-            f.Game.Menus.CurrentLevel = "easy3";
-            f.Game.LoadLevelStart(false);
-            f.Game.GameMode = true;
+            Begin("easy", 3);
             f.Game.Player1.Frame_body.IsStatic = false;
             Vector2 before = f.Game.Player1.Rider._Torso_Body.Position;
             f.Step(10);
@@ -115,16 +119,12 @@ namespace OldSchoolRacer.Tests
             f.Game.GameGravityFields[0].on = false;
             f.Step(10);
             Assert.True(f.Game.Player1.Rider._Torso_Body.Position.Y > after.Y + 5);
-            f.Game.GameMode = false;
         }
 
         [Fact]
         public void CoinsAreCollectedOnTheWay()
         {
-            f.Game.LevelSavingLoading.LoadLevel("Content/Levels/easy/easy levels01.map");
-            f.Game.Menus.CurrentLevel = "easy1";
-            f.Game.LoadLevelStart(false);
-            f.Game.GameMode = true;
+            Begin("easy", 1);
             f.Game.Player1.Frame_body.IsStatic = false;
             f.Step(40);
             Assert.Equal(1, f.Game.GameMode_Coins_Collected);
@@ -133,22 +133,17 @@ namespace OldSchoolRacer.Tests
             f.Game.LoadLevelStart(true);
             Assert.Equal(0, f.Game.GameMode_Coins_Collected);
             Assert.False(f.Game.CoinPos[0].Collected);
-            f.Game.GameMode = false;
         }
 
         [Fact]
         public void SwitchTurnsItsFieldOnWhenTheBikeReachesIt()
         {
-            f.Game.LevelSavingLoading.LoadLevel("Content/Levels/easy/easy levels05.map");
-            f.Game.Menus.CurrentLevel = "easy5";
-            f.Game.LoadLevelStart(false);
-            f.Game.GameMode = true;
+            Begin("easy", 5);
             Assert.False(f.Game.GameGravityFields[0].on);
             f.Game.Player1.Frame_body.IsStatic = false;
             f.Step(40);
             Assert.True(f.Game.GameSwitchs[0].Activated);
             Assert.True(f.Game.GameGravityFields[0].on);
-            f.Game.GameMode = false;
         }
 
         [Fact]
