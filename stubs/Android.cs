@@ -33,8 +33,8 @@ namespace Android.Content
 
 namespace Android.Content.PM
 {
-    public enum LaunchMode { Standard, SingleTop, SingleTask, SingleInstance }
-    public enum ScreenOrientation { Unspecified, Landscape, Portrait, SensorLandscape }
+    public enum LaunchMode { SingleInstance }
+    public enum ScreenOrientation { SensorLandscape }
     [Flags]
     public enum ConfigChanges { Orientation = 128, Keyboard = 16, KeyboardHidden = 32 }
 }

@@ -16,9 +16,7 @@ namespace FarseerGames.FarseerPhysics
     [Flags]
     public enum CollisionCategory
     {
-        None = 0, Cat1 = 1, Cat2 = 2, Cat3 = 4, Cat4 = 8, Cat5 = 16, Cat6 = 32, Cat7 = 64, Cat8 = 128,
-        Cat9 = 256, Cat10 = 512, Cat11 = 1024, Cat12 = 2048, Cat13 = 4096, Cat14 = 8192, Cat15 = 16384,
-        Cat16 = 32768, All = int.MaxValue
+        None = 0, Cat1 = 1, Cat10 = 512, Cat11 = 1024, Cat12 = 2048, All = int.MaxValue
     }
 
     public class PhysicsSimulator

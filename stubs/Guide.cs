@@ -7,7 +7,7 @@ using System.Threading;
 
 namespace Microsoft.Xna.Framework.GamerServices
 {
-    public enum MessageBoxIcon { None, Error, Warning, Alert }
+    public enum MessageBoxIcon { None, Error, Alert }
 
     public static class Guide
     {
