@@ -68,12 +68,7 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
                 Parent.guiBatch.Draw(TextureSync, new Vector2(375, 20) + new Vector2(32, 35.5f), null, Color.Gray, RotateSync, new Vector2(TextureSync.Width / 2f, TextureSync.Height / 2f), 1f, SpriteEffects.None, 0f);
             }
 
-            Parent.guiBatch.DrawString(Parent.FontPack.DebugFontLarge, "rank", new Vector2(112, 132), Color.Black, 0, Vector2.Zero, 0.8f, SpriteEffects.None, 0);
-            Parent.guiBatch.DrawString(Parent.FontPack.DebugFontLarge, "rank", new Vector2(110, 130), Color.Orange, 0, Vector2.Zero, 0.8f, SpriteEffects.None, 0);
-            Parent.guiBatch.DrawString(Parent.FontPack.DebugFontLarge, "player", new Vector2(212, 132), Color.Black, 0, Vector2.Zero, 0.8f, SpriteEffects.None, 0);
-            Parent.guiBatch.DrawString(Parent.FontPack.DebugFontLarge, "player", new Vector2(210, 130), Color.Orange, 0, Vector2.Zero, 0.8f, SpriteEffects.None, 0);
-            Parent.guiBatch.DrawString(Parent.FontPack.DebugFontLarge, "score", new Vector2(522, 132), Color.Black, 0, Vector2.Zero, 0.8f, SpriteEffects.None, 0);
-            Parent.guiBatch.DrawString(Parent.FontPack.DebugFontLarge, "score", new Vector2(520, 130), Color.Orange, 0, Vector2.Zero, 0.8f, SpriteEffects.None, 0);
+            DrawRankHeadings();
 
 
             CurrentRank = -1; NumberOfScores = 0;
@@ -248,6 +243,17 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
 
         
 
+        // The rank, player and score headings over a leaderboard's rows
+        private void DrawRankHeadings()
+        {
+            Parent.guiBatch.DrawString(Parent.FontPack.DebugFontLarge, "rank", new Vector2(112, 132), Color.Black, 0, Vector2.Zero, 0.8f, SpriteEffects.None, 0);
+            Parent.guiBatch.DrawString(Parent.FontPack.DebugFontLarge, "rank", new Vector2(110, 130), Color.Orange, 0, Vector2.Zero, 0.8f, SpriteEffects.None, 0);
+            Parent.guiBatch.DrawString(Parent.FontPack.DebugFontLarge, "player", new Vector2(212, 132), Color.Black, 0, Vector2.Zero, 0.8f, SpriteEffects.None, 0);
+            Parent.guiBatch.DrawString(Parent.FontPack.DebugFontLarge, "player", new Vector2(210, 130), Color.Orange, 0, Vector2.Zero, 0.8f, SpriteEffects.None, 0);
+            Parent.guiBatch.DrawString(Parent.FontPack.DebugFontLarge, "score", new Vector2(522, 132), Color.Black, 0, Vector2.Zero, 0.8f, SpriteEffects.None, 0);
+            Parent.guiBatch.DrawString(Parent.FontPack.DebugFontLarge, "score", new Vector2(520, 130), Color.Orange, 0, Vector2.Zero, 0.8f, SpriteEffects.None, 0);
+        }
+
         public void DrawEliteHallOfFame(GameTime time)
         {
             string board = EliteScoreBoards[CurrentEliteHallOfFameToDraw];
@@ -262,12 +268,7 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
             if (CurrentEliteHallOfFameToDraw < EliteScoreBoards.Length - 1)
                 Parent.guiBatch.DrawString(Parent.FontPack.DebugFontExtraLarge, ">", new Vector2(720, 40), Color.White);
 
-            Parent.guiBatch.DrawString(Parent.FontPack.DebugFontLarge, "rank", new Vector2(112, 132), Color.Black, 0, Vector2.Zero, 0.8f, SpriteEffects.None, 0);
-            Parent.guiBatch.DrawString(Parent.FontPack.DebugFontLarge, "rank", new Vector2(110, 130), Color.Orange, 0, Vector2.Zero, 0.8f, SpriteEffects.None, 0);
-            Parent.guiBatch.DrawString(Parent.FontPack.DebugFontLarge, "player", new Vector2(212, 132), Color.Black, 0, Vector2.Zero, 0.8f, SpriteEffects.None, 0);
-            Parent.guiBatch.DrawString(Parent.FontPack.DebugFontLarge, "player", new Vector2(210, 130), Color.Orange, 0, Vector2.Zero, 0.8f, SpriteEffects.None, 0);
-            Parent.guiBatch.DrawString(Parent.FontPack.DebugFontLarge, "score", new Vector2(522, 132), Color.Black, 0, Vector2.Zero, 0.8f, SpriteEffects.None, 0);
-            Parent.guiBatch.DrawString(Parent.FontPack.DebugFontLarge, "score", new Vector2(520, 130), Color.Orange, 0, Vector2.Zero, 0.8f, SpriteEffects.None, 0);
+            DrawRankHeadings();
 
             List<PlayStru> rows = new List<PlayStru>();
             if (board == "elite rank")
