@@ -251,10 +251,10 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
                 if (GameSwitchs[i] != null)
                     GameSwitchs[i].Update(ref gameTime, ref GameObjects, ref GameGravityFields);
 
-            Vector2 bikepos = Player1.Frame_body.Position;
             for (int i = 0; i < TeleporterPointer; i++)
                 if (GameTeleporters[i] != null)
-                    GameTeleporters[i].Update(bikepos);
+                    GameTeleporters[i].Update(Player1.Frame_body.Position);
+            Vector2 bikepos = Player1.Frame_body.Position;
             for (int i = 0; i < RegionPointer; i++)
                 if (GameRegions[i] != null)
                     GameRegions[i].Update(bikepos);
