@@ -124,7 +124,7 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
             _BikeSet = BikeClass.BuildBikeSet();
             gameMouse = new GameMouse(this);
             camera = new CameraClass(Vector2.Zero, ViewPort);
-            physicsSimulator = new PhysicsSimulator(new Vector2(0, 300));
+            physicsSimulator = new PhysicsSimulator(new Vector2(0, 100));
 
             ProflieSaving = new ProfileSavingClass(this);
             GloableScores = new GloableScoresClass();

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO.IsolatedStorage;
 using System.Reflection;
 using Microsoft.Xna.Framework;
@@ -13,6 +14,7 @@ namespace OldSchoolRacer.Tests
     {
         static readonly MethodInfo UpdateMethod = typeof(Game).GetMethod("Update", BindingFlags.NonPublic | BindingFlags.Instance);
         static readonly MethodInfo DrawMethod = typeof(Game).GetMethod("Draw", BindingFlags.NonPublic | BindingFlags.Instance);
+        static readonly MethodInfo SetKeys = typeof(Keyboard).GetMethod("SetKeys", BindingFlags.NonPublic | BindingFlags.Static);
         public Game1 Game;
         public GameTime Time = new GameTime(TimeSpan.Zero, TimeSpan.FromMilliseconds(20));
 
@@ -57,6 +59,7 @@ namespace OldSchoolRacer.Tests
         // Back to the main menu from wherever the last test left the menus.
         public void Reset()
         {
+            Hold();
             Game.GameMode = false;
             Game.Menus.SelectingBike = false;
             Game.Menus.ShowEliteHallOfFame = false;
@@ -87,7 +90,7 @@ namespace OldSchoolRacer.Tests
             Step(60);
         }
 
-        // From the level list: plays the level, starts from bike select and lets the bike go (the first accelerate).
+        // From the level list: plays the level, starts from bike select; the bike waits at the start.
         public void StartLevel(int level)
         {
             Tap(140, 70 + 70 * level);
@@ -95,7 +98,12 @@ namespace OldSchoolRacer.Tests
             Step();
             Tap(400, 220);
             Step();
-            Game.Player1.Frame_body.IsStatic = false;
+        }
+
+        // The keys held down from now on, as the keyboard hands them to Game1.
+        public void Hold(params Keys[] keys)
+        {
+            SetKeys.Invoke(null, new object[] { new List<Keys>(keys) });
         }
 
         // Rides until the ride ends, at most the given number of frames.

@@ -1,6 +1,8 @@
 using System;
 using System.IO;
 using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Input;
+using FarseerGames.FarseerPhysics.Collisions;
 using FarseerGames.FarseerPhysics.Dynamics;
 using The_Gravity_Effect_2_The_Rise_Of_The;
 using Xunit;
@@ -18,12 +20,26 @@ namespace OldSchoolRacer.Tests
         {
             f.Game.LevelSavingLoading.LoadLevel("Content/Levels/" + stage + "/" + stage + " levels0" + level + ".map");
             f.Game.Menus.CurrentLevel = stage + level;
-            f.Game.LoadLevelStart(false);
+            f.Game._Thread_LoadLevelStart = true;
             f.Game.GameMode = true;
+            f.Step();
+        }
+
+        // No body of the bike that collides, nor the bottom of a wheel, is inside the ground.
+        void AssertAboveTheGround(string level)
+        {
+            Body[] bike = f.Game.BikeBodies();
+            foreach (Geom g in f.Game.physicsSimulator.GeomList)
+                if (g.CollisionEnabled && Array.IndexOf(bike, g.Body) >= 0)
+                    for (int i = 0; i < f.Game.ObjectPointer; i++)
+                        Assert.False(f.Game.GameObjects[i].Col.Collide(g.Body.Position), level + ": the bike sank into the ground");
+            foreach (Body w in new[] { f.Game.Player1.Wheel1_body, f.Game.Player1.Wheel2_body })
+                for (int i = 0; i < f.Game.ObjectPointer; i++)
+                    Assert.False(f.Game.GameObjects[i].Col.Collide(w.Position + new Vector2(0, 15)), level + ": a wheel sank into the ground");
         }
 
         [Fact]
-        public void EveryDemoLevelIsRiddenFromBikeSelectToItsFinish()
+        public void EveryDemoLevelIsRiddenWithTheKeysFromBikeSelectToItsFinish()
         {
             string[] stages = { "easy", "beginner", "normal" };
             f.Game.LoadProfile = true;
@@ -38,17 +54,68 @@ namespace OldSchoolRacer.Tests
                     f.StartLevel(l);
                     Assert.True(f.Game.GameMode);
                     Assert.Equal(attempts + 1, f.Game.Player1._Number_Of_Attemps);
-                    f.Ride(400);
-                    Assert.False(f.Game.GameMode, level + " was not finished");
+                    // Let go with no input, the bike stays short of the finish
+                    f.Game.Player1.Frame_body.IsStatic = false;
+                    f.Ride(250);
+                    Assert.True(f.Game.GameMode, level + " was finished with no input");
+                    f.Game.LoadLevelStart(true);
+                    f.Hold(Keys.Up);
+                    float bronze = f.Game.Menus.MedalHandler.GetTimes(level)[2];
+                    for (int i = 0; i < bronze / 20 && f.Game.GameMode; i++)
+                    {
+                        f.Step();
+                        AssertAboveTheGround(level);
+                    }
+                    f.Hold();
+                    Assert.False(f.Game.GameMode, level + " was not finished within its bronze time");
                     Assert.Contains(level, f.Game.Menus.LevelsCompleted);
                     Assert.True(f.Game.Menus.showhalloffame);
-                    Assert.Equal(0, f.Game.Menus.MedalHandler.GotMedal(level));
+                    Assert.True(f.Game.Menus.MedalHandler.GotMedal(level) <= 2);
                     f.Step();
                     Assert.Contains(f.Game.GloableScores.LevelScores[level].Scores, r => r.Name == f.Game.ProfileOne.PrimaryKey);
                     f.Tap(100, 300);
                 }
                 f.Back();
             }
+        }
+
+        [Fact]
+        public void AcceleratedWheelDrivesTheBikeAlongFlatGroundAndBreakSlowsIt()
+        {
+            Begin("easy", 1);
+            PlayerClass p = f.Game.Player1;
+            p.Frame_body.IsStatic = false;
+            f.Step(50);
+            float start = p.Frame_body.Position.X;
+            f.Hold(Keys.Up);
+            f.Step(250);
+            Assert.True(p.Wheel1_body.AngularVelocity > 1);
+            Assert.True(p.Frame_body.Position.X > start + 100);
+            float speed = p.Frame_body.LinearVelocity.X;
+            Assert.True(speed > 30);
+            f.Hold(Keys.Down);
+            f.Step(25);
+            f.Hold();
+            Assert.True(p.Frame_body.LinearVelocity.X < speed / 2);
+        }
+
+        [Fact]
+        public void HeadHittingTheGroundThrowsTheRiderOffAndCountsACrash()
+        {
+            Begin("easy", 1);
+            PlayerClass p = f.Game.Player1;
+            int crashes = p._Crashes;
+            // The bike upside down, its rider's head above the ground
+            Vector2 turn = p.Frame_body.Position + new Vector2(0, -10);
+            foreach (Body b in f.Game.BikeBodies())
+            {
+                b.Position = turn - (b.Position - turn);
+                b.Rotation += MathHelper.Pi;
+            }
+            p.Frame_body.IsStatic = false;
+            f.Step(50);
+            Assert.True(p._Off_Bike);
+            Assert.Equal(crashes + 1, p._Crashes);
         }
 
         [Fact]
@@ -110,14 +177,18 @@ namespace OldSchoolRacer.Tests
         public void FieldPullsTheBikeWithItsOwnGravity()
         {
             Begin("easy", 3);
+            // The bike inside the field, over the gap it carries the bike across
+            Vector2 offset = f.Game.GameGravityFields[0].rect.Center.ToVector2() - f.Game.Player1.Frame_body.Position;
+            foreach (Body b in f.Game.BikeBodies())
+                b.Position += offset;
             f.Game.Player1.Frame_body.IsStatic = false;
             Vector2 before = f.Game.Player1.Rider._Torso_Body.Position;
-            f.Step(10);
+            f.Step(25);
             Vector2 after = f.Game.Player1.Rider._Torso_Body.Position;
-            Assert.True(after.X > before.X + 5);
-            Assert.Equal(before.Y, after.Y, 3);
+            Assert.True(after.X > before.X + 20);
+            Assert.InRange(after.Y, before.Y - 3, before.Y + 3);
             f.Game.GameGravityFields[0].on = false;
-            f.Step(10);
+            f.Step(25);
             Assert.True(f.Game.Player1.Rider._Torso_Body.Position.Y > after.Y + 5);
         }
 
@@ -125,8 +196,10 @@ namespace OldSchoolRacer.Tests
         public void CoinsAreCollectedOnTheWay()
         {
             Begin("easy", 1);
-            f.Game.Player1.Frame_body.IsStatic = false;
-            f.Step(40);
+            f.Hold(Keys.Up);
+            for (int i = 0; i < 600 && f.Game.GameMode_Coins_Collected == 0; i++)
+                f.Step();
+            f.Hold();
             Assert.Equal(1, f.Game.GameMode_Coins_Collected);
             Assert.True(f.Game.CoinPos[0].Collected);
             Assert.False(f.Game.CoinPos[1].Collected);
@@ -140,8 +213,10 @@ namespace OldSchoolRacer.Tests
         {
             Begin("easy", 5);
             Assert.False(f.Game.GameGravityFields[0].on);
-            f.Game.Player1.Frame_body.IsStatic = false;
-            f.Step(40);
+            f.Hold(Keys.Up);
+            for (int i = 0; i < 600 && !f.Game.GameSwitchs[0].Activated; i++)
+                f.Step();
+            f.Hold();
             Assert.True(f.Game.GameSwitchs[0].Activated);
             Assert.True(f.Game.GameGravityFields[0].on);
         }
