@@ -234,7 +234,10 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
             ControlesPresset.ProccessPlayerInput(CurrentPlayerPreset);
             bool accelerate = TouchControls() || kb.IsKeyDown(Keys.Up) || kb.IsKeyDown(Keys.W);
             if (accelerate && Player1.Frame_body.IsStatic)
+            {
                 Player1.Frame_body.IsStatic = false;
+                BikeEngineAudio.Start(GameMusic.IsMute);
+            }
 
             Player1.update(ref gameTime);
             if (!Player1.Frame_body.IsStatic)
@@ -349,7 +352,12 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
             Player1._Number_Of_Attemps++;
             Game_Time_Trial_Mode_Timer = TimeSpan.Zero;
             if (restart)
-                GhostLevelData.ClearTemp();
+            {
+                GhostLevelData.Reset();
+                for (int i = 0; i < SwitchPointer; i++)
+                    if (GameSwitchs[i] != null)
+                        GameSwitchs[i].Reset();
+            }
             GameMode_Coins_Collected = 0;
             foreach (CoinClass c in CoinPos)
                 c.Collected = false;
@@ -373,7 +381,8 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
             // The backdrop set: sky, then the layers along the bottom, each moving slower the further away it is
             guiBatch.Draw(TexturePack.GameLayers[3], new Rectangle(0, 0, 800, 480), Color.White);
             for (int l = 2; l >= 0; l--)
-                if (TexturePack.GameLayers[l] != null)
+                // Layers 0 and 1 belong to the sets that load them (2 and 3); the others leave an older set's there
+                if (TexturePack.GameLayers[l] != null && (l == 2 || Level_Editor_Texture_Set >= 2))
                 {
                     Texture2D layer = TexturePack.GameLayers[l];
                     int offset = (int)(camera.pos.X * (0.2f + 0.2f * (2 - l))) % layer.Width;

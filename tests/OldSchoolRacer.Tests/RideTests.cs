@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
 using FarseerGames.FarseerPhysics.Collisions;
@@ -159,18 +160,41 @@ namespace OldSchoolRacer.Tests
         }
 
         [Fact]
-        public void TeleporterSendsTheBikeToItsLinkAndNotBack()
+        public void TeleporterSendsTheBikeToItsLinkAndNoFurther()
         {
-            Begin("easy", 4);
-            TeliporterClass from = f.Game.GameTeleporters[0], to = f.Game.GameTeleporters[1];
+            Begin("beginner", 4);
+            TeliporterClass from = f.Game.GameTeleporters[0], to = f.Game.GameTeleporters[1], next = f.Game.GameTeleporters[2];
+            Assert.Equal(2, to.LinkToTeliporter);
             Vector2 offset = (from.Rect.Center - f.Game.Player1.Frame_body.Position.ToPoint()).ToVector2();
             foreach (Body b in f.Game.BikeBodies())
                 b.Position += offset;
-            Vector2 arrival = f.Game.Player1.Frame_body.Position + (to.Rect.Center - from.Rect.Center).ToVector2();
-            from.Update(f.Game.Player1.Frame_body.Position);
-            Assert.Equal(arrival, f.Game.Player1.Frame_body.Position);
-            to.Update(f.Game.Player1.Frame_body.Position);
-            Assert.Equal(arrival, f.Game.Player1.Frame_body.Position);
+            f.Game.Player1.Frame_body.IsStatic = false;
+            f.Step();
+            Assert.True(to.Rect.Contains(f.Game.Player1.Frame_body.Position));
+            f.Step(5);
+            Assert.True(to.Rect.Contains(f.Game.Player1.Frame_body.Position));
+            Assert.False(next.Rect.Contains(f.Game.Player1.Frame_body.Position));
+        }
+
+        [Fact]
+        public void RestartPlaysThePersonalBestGhostFromItsStart()
+        {
+            Begin("easy", 2);
+            GhostDataHandler ghosts = f.Game.GhostLevelData;
+            FieldInfo segment = typeof(GhostDataHandler).GetField("lastsegment", BindingFlags.NonPublic | BindingFlags.Instance);
+            ghosts.ClearTemp();
+            ghosts.Update(TimeSpan.Zero);
+            ghosts.Update(TimeSpan.FromMilliseconds(600));
+            ghosts.End(2000);
+            // The ride starts from bike select with the personal best's ghost
+            ghosts.LoadGhostRun();
+            f.Game.Player1.Frame_body.IsStatic = false;
+            f.Step(40);
+            Assert.Equal(2, segment.GetValue(ghosts));
+            f.Game.LoadLevelStart(true);
+            f.Step();
+            Assert.Equal(0, segment.GetValue(ghosts));
+            ghosts.PersonalData.RemoveAll(g => g.LevelName == "easy2");
         }
 
         [Fact]
