@@ -207,7 +207,9 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
             }
 
             GameMusic.Update((float)gameTime.ElapsedGameTime.TotalMilliseconds);
-            if (!GameMode)
+            if (MessageBoxHander.Showing)
+                MessageBoxHander.Update(gameMouse);
+            else if (!GameMode)
                 Menus.Update(ref gameTime);
             else
                 UpdateRide(gameTime);
@@ -272,12 +274,20 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
 
             Texture2D finish = TexturePack.BackDropTextures[0];
             for (int i = 0; i < BackdropPointer; i++)
-                if (GameBackDrops[i] != null && GameBackDrops[i].imgid == 0 && GameMode &&
+                if (GameBackDrops[i] != null && GameBackDrops[i].imgid == 0 && !MessageBoxHander.Showing &&
                     new Rectangle((int)GameBackDrops[i].Pos.X, (int)GameBackDrops[i].Pos.Y, finish.Width, finish.Height).Contains(Player1.Frame_body.Position))
                 {
                     GhostLevelData.End((float)Game_Time_Trial_Mode_Timer.TotalMilliseconds);
                     BikeEngineAudio.Kill();
-                    Menus.OnCompleteLevel(true);
+                    // The ride stops under the box: Confirm shows the leaderboard, Continue the next level's bike select
+                    MessageBoxHander.Show("Finished in " + BelreRo.Class1.Timespan_To_String(Game_Time_Trial_Mode_Timer),
+                        () => Menus.OnCompleteLevel(true),
+                        () =>
+                        {
+                            LoadNextLevel = true;
+                            Menus.OnCompleteLevel(false);
+                            LoadNextLevel = false;
+                        });
                 }
         }
 
@@ -372,6 +382,8 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
                 Menus.Draw(gameTime);
             else
                 DrawRide(gameTime);
+            if (MessageBoxHander.Showing)
+                MessageBoxHander.Draw(guiBatch, TexturePack.Gui_In_game_Menu_Box, FontPack.DebugFontLarge);
             guiBatch.End();
             base.Draw(gameTime);
         }

@@ -46,13 +46,17 @@ namespace OldSchoolRacer.Tests
             }
         }
 
-        // A tap at x, y as the touch screen (or a mouse click) gives it, handed to the menus as Game1 does.
+        // A tap at x, y as the touch screen (or a mouse click) gives it, handed to the in-game box while it
+        // shows, else to the menus, as Game1 does.
         public void Tap(int x, int y)
         {
             Game.gameMouse.pos = new Vector2(x, y);
             Game.gameMouse.lastLbutton = ButtonState.Released;
             Game.gameMouse.Lbutton = ButtonState.Pressed;
-            Game.Menus.Update(ref Time);
+            if (Game.MessageBoxHander.Showing)
+                Game.MessageBoxHander.Update(Game.gameMouse);
+            else
+                Game.Menus.Update(ref Time);
             Game.gameMouse.Lbutton = ButtonState.Released;
         }
 

@@ -43,7 +43,8 @@ namespace OldSchoolRacer.Tests
         public void EveryDemoLevelIsRiddenWithTheKeysFromBikeSelectToItsFinish()
         {
             string[] stages = { "easy", "beginner", "normal" };
-            f.Game.LoadProfile = true;
+            f.Game.Menus.CurrentMenu = "splashscreen";
+            f.Tap(400, 370);
             f.Step();
             for (int s = 0; s < 3; s++)
             {
@@ -68,7 +69,10 @@ namespace OldSchoolRacer.Tests
                         AssertAboveTheGround(level);
                     }
                     f.Hold();
-                    Assert.False(f.Game.GameMode, level + " was not finished within its bronze time");
+                    Assert.True(f.Game.MessageBoxHander.Showing, level + " was not finished within its bronze time");
+                    // Confirm: the leaderboard with the run
+                    f.Tap(310, 300);
+                    Assert.False(f.Game.GameMode);
                     Assert.Contains(level, f.Game.Menus.LevelsCompleted);
                     Assert.True(f.Game.Menus.showhalloffame);
                     Assert.True(f.Game.Menus.MedalHandler.GotMedal(level) <= 2);
@@ -78,6 +82,38 @@ namespace OldSchoolRacer.Tests
                 }
                 f.Back();
             }
+        }
+
+        [Fact]
+        public void FinishingStopsTheRideUnderTheBoxAndContinueOpensTheNextLevel()
+        {
+            f.Game.Menus.CurrentMenu = "splashscreen";
+            f.Tap(400, 370);
+            f.Step();
+            f.OpenStage(0);
+            f.StartLevel(0);
+            // The bike let go at the finish sign
+            backdropclass finish = f.Game.GameBackDrops[0];
+            Vector2 offset = finish.Pos + new Vector2(32, 80) - f.Game.Player1.Frame_body.Position;
+            foreach (Body b in f.Game.BikeBodies())
+                b.Position += offset;
+            f.Game.Player1.Frame_body.IsStatic = false;
+            f.Step();
+            Assert.True(f.Game.MessageBoxHander.Showing);
+            Vector2 stopped = f.Game.Player1.Frame_body.Position;
+            TimeSpan time = f.Game.Game_Time_Trial_Mode_Timer;
+            f.Step(10);
+            Assert.Equal(stopped, f.Game.Player1.Frame_body.Position);
+            Assert.Equal(time, f.Game.Game_Time_Trial_Mode_Timer);
+            f.Tap(490, 300);
+            Assert.False(f.Game.MessageBoxHander.Showing);
+            Assert.False(f.Game.GameMode);
+            Assert.False(f.Game.LoadNextLevel);
+            Assert.True(f.Game.Menus.SelectingBike);
+            Assert.Equal("easy2", f.Game.Menus.CurrentLevel);
+            Assert.Contains("easy1", f.Game.Menus.LevelsCompleted);
+            f.Step();
+            Assert.EndsWith("easy levels02.map", f.Game._currentfilepath);
         }
 
         [Fact]
