@@ -10,6 +10,7 @@ using Level_Saving_And_Loading;
 using Old_School_Racer_Demo;
 using FarseerGames.FarseerPhysics.Dynamics;
 using ParticalEffects;
+using Microsoft.Devices.Sensors;
 
 namespace The_Gravity_Effect_2_The_Rise_Of_The
 {
@@ -83,6 +84,7 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
 
         // Options and profile
         public bool UseAccelerometer;
+        public Accelerometer Tilt = new Accelerometer();
         public float AccelerometerSensitivity = 10, TouchSensitivity = 10;
         public byte CurrentPlayerPreset;
         public byte HUDBoostBar;
@@ -146,6 +148,7 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
             GravityParticals = new GravityParticalClass(Content.Load<Texture2D>("imgs\\backdrops\\gravitypartical"));
 
             ControlesPresset.Inisilize(this);
+            Tilt.Start();
             BikeEngineAudio.Build();
             GraphicStyling.BuildAtmosphereLists(Content);
             SeverLeaderboard.ScoreReceived += (board, key, score) => GloableScores.Add_Score(key, score, board);
@@ -235,6 +238,10 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
             }
             ControlesPresset.ProccessPlayerInput(CurrentPlayerPreset);
             bool accelerate = TouchControls() || kb.IsKeyDown(Keys.Up) || kb.IsKeyDown(Keys.W);
+            // In tilt mode the phone's tilt leans the rider
+            float tilt = Tilt.CurrentValue.Acceleration.Y;
+            if (UseAccelerometer && tilt != 0)
+                Player1.Flip(tilt * AccelerometerSensitivity / 10);
             if (accelerate && Player1.Frame_body.IsStatic)
             {
                 Player1.Frame_body.IsStatic = false;
@@ -321,9 +328,9 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
                 if (onbrake)
                     Player1.Break(1.0f);
                 if (!UseAccelerometer && new Rectangle((int)steer.X, (int)steer.Y, 80, 80).Contains(p))
-                    Player1.FlipLeft();
+                    Player1.Flip(-TouchSensitivity / 10);
                 if (!UseAccelerometer && new Rectangle((int)steer.X + 100, (int)steer.Y, 80, 80).Contains(p))
-                    Player1.FlipRight();
+                    Player1.Flip(TouchSensitivity / 10);
             }
             return accelerate;
         }

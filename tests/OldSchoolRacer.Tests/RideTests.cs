@@ -136,6 +136,65 @@ namespace OldSchoolRacer.Tests
             Assert.True(p.Frame_body.LinearVelocity.X < speed / 2);
         }
 
+        // How far the frame turns in five frames from the same moment: easy1 restarted, the bike let go in the air.
+        float TurnFromTheSameMoment()
+        {
+            f.Game.LoadLevelStart(true);
+            foreach (Body b in f.Game.BikeBodies())
+                b.Position -= new Vector2(0, 200);
+            f.Game.Player1.Frame_body.IsStatic = false;
+            f.Step(5);
+            float before = f.Game.Player1.Frame_body.TotalRotation;
+            f.Step(5);
+            return f.Game.Player1.Frame_body.TotalRotation - before;
+        }
+
+        [Fact]
+        public void TiltLeansTheBikeInTiltModeAndMoreWithAHigherSensitivity()
+        {
+            Begin("easy", 1);
+            f.Game.UseAccelerometer = true;
+            float level = TurnFromTheSameMoment();
+            f.Game.Tilt.CurrentValue.Acceleration = new Vector3(0, 0.5f, -0.85f);
+            f.Game.AccelerometerSensitivity = 5;
+            float gentle = TurnFromTheSameMoment() - level;
+            f.Game.AccelerometerSensitivity = 20;
+            float strong = TurnFromTheSameMoment() - level;
+            f.Game.UseAccelerometer = false;
+            float off = TurnFromTheSameMoment() - level;
+            f.Game.Tilt.CurrentValue.Acceleration = new Vector3(0, 0, -1);
+            f.Game.AccelerometerSensitivity = 10;
+            Assert.True(gentle > 0.001f);
+            Assert.True(strong > gentle * 2);
+            Assert.Equal(0, off, 5);
+        }
+
+        [Fact]
+        public void TouchSteerLeansMoreWithAHigherTouchSensitivity()
+        {
+            Begin("easy", 1);
+            f.Game.Player1.Frame_body.IsStatic = false;
+            f.Step(30);
+            MethodInfo touchControls = typeof(Game1).GetMethod("TouchControls", BindingFlags.NonPublic | BindingFlags.Instance);
+            Body frame = f.Game.Player1.Frame_body;
+            float spin = frame.AngularVelocity;
+            float[] leans = new float[2];
+            float[] sensitivities = { 5, 20 };
+            for (int i = 0; i < 2; i++)
+            {
+                // A finger on the right steer button
+                f.Game.gameMouse.Points.Add(new GameMouse.MyTouchCollection(f.Game.Menus.TouchcontrolsteerPos1 + new Vector2(140, 40)));
+                f.Game.TouchSensitivity = sensitivities[i];
+                touchControls.Invoke(f.Game, null);
+                leans[i] = frame.AngularVelocity - spin;
+                frame.AngularVelocity = spin;
+                f.Game.gameMouse.Points.Clear();
+            }
+            f.Game.TouchSensitivity = 10;
+            Assert.True(leans[0] > 0);
+            Assert.Equal(leans[0] * 4, leans[1], 4);
+        }
+
         [Fact]
         public void HeadHittingTheGroundThrowsTheRiderOffAndCountsACrash()
         {
