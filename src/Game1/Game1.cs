@@ -111,6 +111,7 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
             Window.Title = "Old School Racer Demo";
             ProfileOne = new ProfileClass(this);
             ProfileOne.LoadConfig();
+            ProfileOne.LoadProfiles();
         }
 
         protected override void LoadContent()
@@ -152,6 +153,7 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
             BikeEngineAudio.Build();
             GraphicStyling.BuildAtmosphereLists(Content);
             SeverLeaderboard.ScoreReceived += (board, key, score) => GloableScores.Add_Score(key, score, board);
+            ProflieSaving.KeepFresh();
         }
 
         protected override void Update(GameTime gameTime)
@@ -185,6 +187,16 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
                 LoadLevelStart(false);
                 BikeEngineAudio.LoadBikeAudio(Menus.CurrentBike, Content);
                 BikeEngineAudio.Start(GameMusic.IsMute);
+            }
+            ProfileOne.AskForProfile();
+            if (ProfileOne.ChosenName != null)
+            {
+                // The current profile keeps its progress; the chosen one is loaded when the player starts
+                if (ProflieSaving.HasLoaded)
+                    ProflieSaving.Save();
+                ProfileOne.gamertag = ProfileOne.ChosenName;
+                ProfileOne.ChosenName = null;
+                ProfileOne.KeepProfile(ProfileOne.Profiles.Find(p => p.ProfileName == ProfileOne.gamertag).PersentageCompleate);
             }
             if (LoadProfile)
             {

@@ -9,7 +9,8 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
     // Writes the profile (Datuma) and the leaderboards to isolated storage and reads them back.
     public class ProfileSavingClass
     {
-        private const string ProfileFile = "profile.xml";
+        // A profile of no progress, as the game starts, for a name that has no save yet
+        private string Fresh;
 
         public bool IsSaving;
         public bool IsLoading;
@@ -21,6 +22,19 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
             Parent = theparent;
         }
 
+        // Each profile keeps its own save.
+        private string ProfileFile
+        {
+            get { return "profile " + string.Concat(Parent.ProfileOne.gamertag.Split(Path.GetInvalidFileNameChars())) + ".xml"; }
+        }
+
+        public void KeepFresh()
+        {
+            StringWriter fresh = new StringWriter();
+            new XmlSerializer(typeof(Datuma)).Serialize(fresh, new Datuma(Parent));
+            Fresh = fresh.ToString();
+        }
+
         public void Save()
         {
             IsSaving = true;
@@ -29,6 +43,7 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
             using (Stream stream = store.CreateFile(ProfileFile))
                 new XmlSerializer(typeof(Datuma)).Serialize(stream, profile);
             Parent.GloableScores.Save();
+            Parent.ProfileOne.KeepProfile(Parent.Menus.PerscentageCompleate);
             IsSaving = false;
         }
 
@@ -45,7 +60,10 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
                         Restore((Datuma)new XmlSerializer(typeof(Datuma)).Deserialize(stream));
                 }
                 else
+                {
+                    Restore((Datuma)new XmlSerializer(typeof(Datuma)).Deserialize(new StringReader(Fresh)));
                     Parent.ProfileOne.GenerateKey(Parent.ProfileOne.gamertag);
+                }
             }
             if (!Parent._Create_Fake_Scores)
             {

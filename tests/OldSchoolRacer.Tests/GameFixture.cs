@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.IO.IsolatedStorage;
 using System.Reflection;
+using System.Threading;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
 using The_Gravity_Effect_2_The_Rise_Of_The;
@@ -21,6 +23,7 @@ namespace OldSchoolRacer.Tests
         public GameFixture()
         {
             ClearStorage();
+            Answer("");
             // The launcher activity, as the host creates it; it hands the buy link to the store
             Activity1.This = new Activity1();
             Game = new Game1();
@@ -33,6 +36,20 @@ namespace OldSchoolRacer.Tests
             using (IsolatedStorageFile store = IsolatedStorageFile.GetUserStoreForApplication())
                 foreach (string file in store.GetFileNames())
                     store.DeleteFile(file);
+        }
+
+        // The lines typed on the console, where the phone's boxes read their answers; past them is Cancel.
+        public static void Answer(string lines)
+        {
+            Console.SetIn(new StringReader(lines));
+        }
+
+        // Whether the condition comes to hold within two seconds, as the boxes answer on threads of their own.
+        public static bool Eventually(Func<bool> condition)
+        {
+            for (int i = 0; i < 200 && !condition(); i++)
+                Thread.Sleep(10);
+            return condition();
         }
 
         // One frame of Game1's loop: Update, then Draw.

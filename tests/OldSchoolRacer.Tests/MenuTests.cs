@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Threading;
 using System.Text.RegularExpressions;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
@@ -17,12 +18,18 @@ namespace OldSchoolRacer.Tests
         readonly MenuClass menus;
         public MenuTests(GameFixture fixture) { f = fixture; menus = f.Game.Menus; f.Reset(); }
 
-        static string Printed(Action action)
+        // What the action prints; with done, until the output is done (a box answers on a thread of its own).
+        static string Printed(Action action, Func<string, bool> done = null)
         {
             TextWriter console = Console.Out;
             StringWriter output = new StringWriter();
             Console.SetOut(output);
-            try { action(); }
+            try
+            {
+                action();
+                if (done != null)
+                    GameFixture.Eventually(() => done(output.ToString()));
+            }
             finally { Console.SetOut(console); }
             return output.ToString();
         }
@@ -52,6 +59,7 @@ namespace OldSchoolRacer.Tests
             f.Back();
             Assert.True(f.Game.ProfileOne.SelectingProfile);
             Assert.Equal("splashscreen", menus.CurrentMenu);
+            f.Game.ProfileOne.SelectingProfile = false;
         }
 
         [Fact]
@@ -129,14 +137,14 @@ namespace OldSchoolRacer.Tests
             Assert.Equal(5, menus.CurrentSyncTimeSetting);
 
             string key = f.Game.ProfileOne.PrimaryKey;
-            Guide.TextToType = "short";
-            string printed = Printed(() => f.Tap(400, 260));
+            GameFixture.Answer("short\n");
+            string printed = Printed(() => f.Tap(400, 260), o => o.Contains("Key Not Valid") && !Guide.IsVisible);
+            Assert.Contains("[Enter new Identify ]", printed);
             Assert.Contains("Key Not Valid", printed);
             Assert.Equal(key, f.Game.ProfileOne.PrimaryKey);
-            Guide.TextToType = "ABCDEFGHIJKLMN";
+            GameFixture.Answer("ABCDEFGHIJKLMN\n");
             f.Tap(400, 260);
-            Assert.Equal("abcdefghijklmn$" + f.Game.ProfileOne.gamertag.ToLower(), f.Game.ProfileOne.PrimaryKey);
-            Guide.TextToType = null;
+            Assert.True(GameFixture.Eventually(() => f.Game.ProfileOne.PrimaryKey == "abcdefghijklmn$" + f.Game.ProfileOne.gamertag.ToLower()));
             f.Back();
             f.Back();
         }
@@ -180,7 +188,13 @@ namespace OldSchoolRacer.Tests
             menus.LevelsCompleted = new List<string>();
             menus.CurrentMenu = "stageselect";
             menus.CurrentLevelName = null;
-            string printed = Printed(() => f.Tap(140, 370));
+            // No: the box closes and the store is not asked
+            GameFixture.Answer("1\n");
+            string printed = Printed(() =>
+            {
+                f.Tap(140, 370);
+                Thread.Sleep(100);
+            }, o => !Guide.IsVisible);
             Assert.Contains("Stages Unavailable!", printed);
             Assert.DoesNotContain("[start activity]", printed);
             f.Tap(140, 170);
@@ -191,7 +205,11 @@ namespace OldSchoolRacer.Tests
             f.Back();
             f.Step(60);
             f.Tap(700, 370);
-            Assert.Contains("Stages Unavailable!", Printed(() => f.Tap(140, 70)));
+            // Yes: the store's page for the full game
+            GameFixture.Answer("0\n");
+            printed = Printed(() => f.Tap(140, 70), o => o.Contains("[start activity]"));
+            Assert.Contains("Stages Unavailable!", printed);
+            Assert.Contains("market://details?id=osr.zalnetogames", printed);
             f.Tap(100, 370);
             menus.LevelsCompleted = completed;
         }

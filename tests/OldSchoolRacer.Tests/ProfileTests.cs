@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
 using BelreRo.Networking;
 using The_Gravity_Effect_2_The_Rise_Of_The;
 using Xunit;
@@ -10,6 +12,67 @@ namespace OldSchoolRacer.Tests
     {
         readonly GameFixture f;
         public ProfileTests(GameFixture fixture) { f = fixture; f.Reset(); }
+
+        // Change Profile on the splash screen, answered with the name; then the start loads that profile.
+        string ChangeProfileTo(string name)
+        {
+            Game1 g = f.Game;
+            g.Menus.CurrentMenu = "splashscreen";
+            StringWriter output = new StringWriter();
+            TextWriter console = Console.Out;
+            Console.SetOut(output);
+            GameFixture.Answer(name + "\n");
+            f.Tap(400, 130);
+            Assert.True(GameFixture.Eventually(() =>
+            {
+                f.Step();
+                return g.ProfileOne.gamertag == name && !g.ProfileOne.SelectingProfile;
+            }));
+            Console.SetOut(console);
+            f.Tap(400, 370);
+            f.Step();
+            return output.ToString();
+        }
+
+        [Fact]
+        public void ASecondProfileStartsFreshAndTheFirstComesBackWithItsProgress()
+        {
+            Game1 g = f.Game;
+            string first = g.ProfileOne.gamertag;
+            g.Menus.CurrentMenu = "splashscreen";
+            f.Tap(400, 370);
+            f.Step();
+            string key = g.ProfileOne.PrimaryKey;
+            g.Menus.AddtoCompleatedLevels("easy1");
+            g.Menus.PerscentageCompleate = 40;
+            g.Menus.SaveSoon = true;
+            f.Step();
+
+            string box = ChangeProfileTo("second rider");
+            Assert.Contains("[Change Profile]", box);
+            Assert.Contains(first + " 40%", box);
+            Assert.Empty(g.Menus.LevelsCompleted);
+            Assert.EndsWith("$second rider", g.ProfileOne.PrimaryKey);
+            Assert.NotEqual(key, g.ProfileOne.PrimaryKey);
+
+            ChangeProfileTo(first);
+            Assert.Contains("easy1", g.Menus.LevelsCompleted);
+            Assert.Equal(key, g.ProfileOne.PrimaryKey);
+
+            // Cancel keeps the profile; the last chosen is welcomed at the next start
+            g.Menus.CurrentMenu = "splashscreen";
+            GameFixture.Answer("");
+            f.Tap(400, 130);
+            Assert.True(GameFixture.Eventually(() =>
+            {
+                f.Step();
+                return !g.ProfileOne.SelectingProfile;
+            }));
+            Assert.Equal(first, g.ProfileOne.gamertag);
+            ProfileClass next = new ProfileClass(g) { gamertag = "someone else" };
+            next.LoadProfiles();
+            Assert.Equal(first, next.gamertag);
+        }
 
         [Fact]
         public void ProfileIsSavedAndComesBackOnTheNextLoad()
