@@ -194,6 +194,7 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
                 // The current profile keeps its progress; the chosen one is loaded when the player starts
                 if (ProflieSaving.HasLoaded)
                     ProflieSaving.Save();
+                ProflieSaving.HasLoaded = false;
                 ProfileOne.gamertag = ProfileOne.ChosenName;
                 ProfileOne.ChosenName = null;
                 ProfileOne.KeepProfile(ProfileOne.Profiles.Find(p => p.ProfileName == ProfileOne.gamertag).PersentageCompleate);
