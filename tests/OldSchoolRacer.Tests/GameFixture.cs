@@ -11,7 +11,7 @@ using Xunit;
 
 namespace OldSchoolRacer.Tests
 {
-    // One game for the tests that need it: Game1 as Activity1 creates it, stepped a frame (20 ms) at a time.
+    // One game for the tests that need it: Game1 as Activity1 creates it, stepped a frame (its TargetElapsedTime) at a time.
     public class GameFixture : IDisposable
     {
         static readonly MethodInfo UpdateMethod = typeof(Game).GetMethod("Update", BindingFlags.NonPublic | BindingFlags.Instance);
@@ -52,12 +52,12 @@ namespace OldSchoolRacer.Tests
             return condition();
         }
 
-        // One frame of Game1's loop: Update, then Draw.
+        // One frame of Game1's loop, at the game's own frame length: Update, then Draw.
         public void Step(int frames = 1)
         {
             for (int i = 0; i < frames; i++)
             {
-                Time = new GameTime(Time.TotalGameTime + Time.ElapsedGameTime, Time.ElapsedGameTime);
+                Time = new GameTime(Time.TotalGameTime + Game.TargetElapsedTime, Game.TargetElapsedTime);
                 UpdateMethod.Invoke(Game, new object[] { Time });
                 DrawMethod.Invoke(Game, new object[] { Time });
             }

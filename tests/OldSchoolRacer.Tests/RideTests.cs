@@ -60,10 +60,16 @@ namespace OldSchoolRacer.Tests
                     f.Game.Player1.Frame_body.IsStatic = false;
                     f.Ride(250);
                     Assert.True(f.Game.GameMode, level + " was finished with no input");
-                    f.Game.LoadLevelStart(true);
+                    // Back to the level list; ridden as a player rides it: from its bike select, with Up held
+                    f.Hold(Keys.Back);
+                    f.Step();
+                    f.Hold();
+                    f.Step();
+                    Assert.False(f.Game.GameMode);
+                    f.StartLevel(l);
                     f.Hold(Keys.Up);
                     float bronze = f.Game.Menus.MedalHandler.GetTimes(level)[2];
-                    for (int i = 0; i < bronze / 20 && f.Game.GameMode; i++)
+                    for (int i = 0; i < bronze / f.Game.TargetElapsedTime.TotalMilliseconds && !f.Game.MessageBoxHander.Showing; i++)
                     {
                         f.Step();
                         AssertAboveTheGround(level);
