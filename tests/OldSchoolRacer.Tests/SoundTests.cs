@@ -68,13 +68,15 @@ namespace OldSchoolRacer.Tests
         public void SequentialPlaylistWrapsAndShufflePlaysEachSongOnceARound()
         {
             RsPlayList list = new RsPlayList("test");
+            // Each update a whole song long, so each one moves on to the next song
+            float song = (float)Song("menu").Duration.TotalMilliseconds;
             list.AddTrack(Song("menu"));
             list.AddTrack(Song("game"));
             list.AddTrack(Song("menu"));
             List<Song> played = new List<Song>();
             for (int i = 0; i < 3; i++)
             {
-                list.Update(false, false, 5000, 0.5f);
+                list.Update(false, false, song, 0.5f);
                 played.Add(MediaPlayer.Queue.ActiveSong);
             }
             Assert.Equal(new[] { Song("game"), Song("menu"), Song("game") }, played);
@@ -83,7 +85,7 @@ namespace OldSchoolRacer.Tests
             played.Clear();
             for (int i = 0; i < 4; i++)
             {
-                list.Update(false, false, 5000, 0.5f);
+                list.Update(false, false, song, 0.5f);
                 played.Add(MediaPlayer.Queue.ActiveSong);
             }
             Assert.NotEqual(played[0], played[1]);
