@@ -18,7 +18,7 @@ namespace OldSchoolRacer.Tests
         static readonly MethodInfo DrawMethod = typeof(Game).GetMethod("Draw", BindingFlags.NonPublic | BindingFlags.Instance);
         static readonly MethodInfo SetKeys = typeof(Keyboard).GetMethod("SetKeys", BindingFlags.NonPublic | BindingFlags.Static);
         public Game1 Game;
-        public GameTime Time = new GameTime(TimeSpan.Zero, TimeSpan.FromMilliseconds(20));
+        public GameTime Time;
 
         public GameFixture()
         {
@@ -27,6 +27,7 @@ namespace OldSchoolRacer.Tests
             // The launcher activity, as the host creates it; it hands the buy link to the store
             Activity1.This = new Activity1();
             Game = new Game1();
+            Time = new GameTime(TimeSpan.Zero, Game.TargetElapsedTime);
             Game.RunOneFrame();
         }
 
@@ -42,6 +43,22 @@ namespace OldSchoolRacer.Tests
         public static void Answer(string lines)
         {
             Console.SetIn(new StringReader(lines));
+        }
+
+        // What the action prints; with done, until the output is done (a box answers on a thread of its own).
+        public static string Printed(Action action, Func<string, bool> done = null)
+        {
+            TextWriter console = Console.Out;
+            StringWriter output = new StringWriter();
+            Console.SetOut(output);
+            try
+            {
+                action();
+                if (done != null)
+                    Eventually(() => done(output.ToString()));
+            }
+            finally { Console.SetOut(console); }
+            return output.ToString();
         }
 
         // Whether the condition comes to hold within two seconds, as the boxes answer on threads of their own.

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Threading;
 using System.Text.RegularExpressions;
 using Microsoft.Xna.Framework;
@@ -17,22 +16,6 @@ namespace OldSchoolRacer.Tests
         readonly GameFixture f;
         readonly MenuClass menus;
         public MenuTests(GameFixture fixture) { f = fixture; menus = f.Game.Menus; f.Reset(); }
-
-        // What the action prints; with done, until the output is done (a box answers on a thread of its own).
-        static string Printed(Action action, Func<string, bool> done = null)
-        {
-            TextWriter console = Console.Out;
-            StringWriter output = new StringWriter();
-            Console.SetOut(output);
-            try
-            {
-                action();
-                if (done != null)
-                    GameFixture.Eventually(() => done(output.ToString()));
-            }
-            finally { Console.SetOut(console); }
-            return output.ToString();
-        }
 
         void Touch(int x, int y)
         {
@@ -66,7 +49,7 @@ namespace OldSchoolRacer.Tests
         public void MainMenuOpensStagesAndOffersTheFullGameAndMutes()
         {
             menus.CurrentMenu = "mainmenu";
-            string printed = Printed(() => f.Tap(100, 30));
+            string printed = GameFixture.Printed(() => f.Tap(100, 30));
             Assert.Contains("market://details?id=osr.zalnetogames", printed);
             bool mute = f.Game.GameMusic.IsMute;
             f.Tap(750, 40);
@@ -138,7 +121,7 @@ namespace OldSchoolRacer.Tests
 
             string key = f.Game.ProfileOne.PrimaryKey;
             GameFixture.Answer("short\n");
-            string printed = Printed(() => f.Tap(400, 260), o => o.Contains("Key Not Valid") && !Guide.IsVisible);
+            string printed = GameFixture.Printed(() => f.Tap(400, 260), o => o.Contains("Key Not Valid") && !Guide.IsVisible);
             Assert.Contains("[Enter new Identify ]", printed);
             Assert.Contains("Key Not Valid", printed);
             Assert.Equal(key, f.Game.ProfileOne.PrimaryKey);
@@ -190,7 +173,7 @@ namespace OldSchoolRacer.Tests
             menus.CurrentLevelName = null;
             // No: the box closes and the store is not asked
             GameFixture.Answer("1\n");
-            string printed = Printed(() =>
+            string printed = GameFixture.Printed(() =>
             {
                 f.Tap(140, 370);
                 Thread.Sleep(100);
@@ -207,7 +190,7 @@ namespace OldSchoolRacer.Tests
             f.Tap(700, 370);
             // Yes: the store's page for the full game
             GameFixture.Answer("0\n");
-            printed = Printed(() => f.Tap(140, 70), o => o.Contains("[start activity]"));
+            printed = GameFixture.Printed(() => f.Tap(140, 70), o => o.Contains("[start activity]"));
             Assert.Contains("Stages Unavailable!", printed);
             Assert.Contains("market://details?id=osr.zalnetogames", printed);
             f.Tap(100, 370);
@@ -279,7 +262,7 @@ namespace OldSchoolRacer.Tests
             Assert.Equal(1, menus.CurrentBike);
             f.Tap(400, 200);
             Assert.False(f.Game.GameMode);
-            Assert.Contains("market://details?id=osr.zalnetogames", Printed(() => f.Tap(400, 450)));
+            Assert.Contains("market://details?id=osr.zalnetogames", GameFixture.Printed(() => f.Tap(400, 450)));
             menus.LevelsCompleted = new List<string> { "easy1", "easy2", "easy3", "easy4", "easy5", "beginner1" };
             f.Tap(750, 350);
             Assert.Equal(2, menus.CurrentBike);

@@ -1,6 +1,4 @@
-using System;
 using System.Collections.Generic;
-using System.IO;
 using BelreRo.Networking;
 using The_Gravity_Effect_2_The_Rise_Of_The;
 using Xunit;
@@ -18,20 +16,19 @@ namespace OldSchoolRacer.Tests
         {
             Game1 g = f.Game;
             g.Menus.CurrentMenu = "splashscreen";
-            StringWriter output = new StringWriter();
-            TextWriter console = Console.Out;
-            Console.SetOut(output);
             GameFixture.Answer(name + "\n");
-            f.Tap(400, 130);
-            Assert.True(GameFixture.Eventually(() =>
+            string printed = GameFixture.Printed(() =>
             {
-                f.Step();
-                return g.ProfileOne.gamertag == name && !g.ProfileOne.SelectingProfile;
-            }));
-            Console.SetOut(console);
+                f.Tap(400, 130);
+                Assert.True(GameFixture.Eventually(() =>
+                {
+                    f.Step();
+                    return g.ProfileOne.gamertag == name && !g.ProfileOne.SelectingProfile;
+                }));
+            });
             f.Tap(400, 370);
             f.Step();
-            return output.ToString();
+            return printed;
         }
 
         [Fact]
