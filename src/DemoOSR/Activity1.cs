@@ -57,6 +57,8 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
         public static void ProccessPlayerInput(byte preset)
         {
             PresetNubmer = preset;
+            if (PresetNubmer == 4)
+                PresetFour();
 
             // boost
             if (Parent.kb.IsKeyDown(Keys.Space))

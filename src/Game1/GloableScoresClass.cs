@@ -77,7 +77,9 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
                         foreach (HighScoreLevel s in (List<HighScoreLevel>)new XmlSerializer(typeof(List<HighScoreLevel>)).Deserialize(stream))
                         {
                             Add_Score(s.Name, s.Score, s.Level, s.New);
-                            LevelScores[s.Level].Scores.Find(r => r.Name == s.Name).LastRank = s.LastRank;
+                            HighScore row = LevelScores[s.Level].Scores.Find(r => r.Name == s.Name);
+                            row.LastRank = s.LastRank;
+                            row.Date = s.Date;
                         }
                 }
             }

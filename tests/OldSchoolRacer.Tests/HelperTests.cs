@@ -1,5 +1,7 @@
 using System;
 using System.Linq;
+using System.Reflection;
+using FarseerGames.FarseerPhysics.Collisions;
 using BelreRo;
 using BelreRo.Modifyers;
 using Microsoft.Xna.Framework;
@@ -101,6 +103,16 @@ namespace OldSchoolRacer.Tests
             Assert.True(text._Text_Animation[1].Scale > 1);
             Assert.Equal(1, text._Text_Animation[0].Scale);
 
+            // A unit moves from its own offset toward the end offset, the string stays
+            TextAnimation moved = new TextAnimation(font, "abc", new Vector2(100, 50));
+            Vector2 offset = moved._Text_Animation[1]._Pos_Off_Set;
+            ModifyerMovement unit = new ModifyerMovement(moved, offset + new Vector2(30, 0), 0, 1, 1, ModifyerEffects.None);
+            unit.Update(0.25f);
+            unit.Update(0.25f);
+            Assert.True(moved._Text_Animation[1]._Pos_Off_Set.X > offset.X);
+            Assert.Equal(offset.Y, moved._Text_Animation[1]._Pos_Off_Set.Y);
+            Assert.Equal(new Vector2(100, 50), moved._Pos);
+
             ModifyerColor all = new ModifyerColor(text, Color.Black, 0, 1, ModifyerEffects.None);
             all.Update(0.5f);
             all.Update(0.1f);
@@ -141,6 +153,52 @@ namespace OldSchoolRacer.Tests
             anim.Reset(false);
             Assert.Equal(0, anim.CurrentFrame);
             Assert.False(anim.Animate);
+        }
+
+        [Fact]
+        public void TextureAnimationDrawsTheFrameItIsSetTo()
+        {
+            // Only the last of four frames has anything in it
+            Texture2D sheet = Sheet(4);
+            Color[] pixels = new Color[40 * 10];
+            for (int i = 0; i < pixels.Length; i++)
+                if (i % 40 >= 30)
+                    pixels[i] = Color.White;
+            sheet.SetData(pixels);
+            TextureAnimation anim = new TextureAnimation(sheet, 4, 100, false);
+            Rectangle frame = new Rectangle(0, 0, 10, 10);
+            Assert.False(Drawn(sb => anim.Draw(ref sb), frame));
+            anim.SetFrame(3);
+            Assert.True(Drawn(sb => anim.Draw(ref sb), frame));
+            anim.SetFrame(0);
+            Assert.False(Drawn(sb => anim.Draw(ref sb), frame));
+            // Reversed from its start: the last frame
+            anim.SetRenderProcedure(AnimationOrder.Reverse, true);
+            Assert.True(Drawn(sb => anim.Draw(ref sb), frame));
+        }
+
+        [Fact]
+        public void ParticleEffectAreaIsDrawnWithItsEffectsName()
+        {
+            ParticalEffectClass.Effects.Add(new Game_Partical_Type { Name = "sparks" });
+            ParticalEffectClass effect = new ParticalEffectClass(new Vector2(0, 60), f.Game.Content);
+            CameraClass cam = new CameraClass(Vector2.Zero, new Rectangle(0, 0, 800, 480));
+            SpriteFont debug = font;
+            try
+            {
+                Assert.True(Drawn(sb => effect.Draw(ref sb, ref cam, ref debug), new Rectangle(100, 150, 10, 10)));
+            }
+            finally { ParticalEffectClass.Effects.Clear(); }
+        }
+
+        [Fact]
+        public void RectangleObjectAnswersEachCollisionOnce()
+        {
+            GameObjectsClass box = new GameObjectsClass(new Vector2(100, 100), 10, 0, false, Sheet(2), true, 0, "rectangle", f.Game);
+            f.Game.physicsSimulator.Remove(box.body);
+            f.Game.physicsSimulator.Remove(box.Col);
+            Delegate handlers = (Delegate)typeof(Geom).GetField("OnCollision", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box.Col);
+            Assert.Single(handlers.GetInvocationList());
         }
 
         [Fact]

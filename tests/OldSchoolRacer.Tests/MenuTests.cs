@@ -187,13 +187,16 @@ namespace OldSchoolRacer.Tests
             Assert.Equal("beginner1", menus.CurrentLevelName);
             f.Back();
             f.Step(60);
-            f.Tap(700, 370);
             // Yes: the store's page for the full game
             GameFixture.Answer("0\n");
-            printed = GameFixture.Printed(() => f.Tap(140, 70), o => o.Contains("[start activity]"));
+            printed = GameFixture.Printed(() => f.Tap(400, 70), o => o.Contains("[start activity]"));
             Assert.Contains("Stages Unavailable!", printed);
             Assert.Contains("market://details?id=osr.zalnetogames", printed);
-            f.Tap(100, 370);
+            // A tap on the bottom right turns no box over: each box still opens the stage drawn in it
+            f.Tap(700, 370);
+            f.Tap(140, 70);
+            Assert.Equal("easy1", menus.CurrentLevelName);
+            f.Back();
             menus.LevelsCompleted = completed;
         }
 

@@ -181,6 +181,13 @@ namespace OldSchoolRacer.Tests
             Assert.Equal(g.ProfileOne.PrimaryKey, row.Name);
             Assert.Equal(4321, row.Score);
             Assert.True(row.New);
+            // Saved and loaded back, the row keeps its date
+            row.Date = new System.DateTime(2012, 5, 1, 10, 30, 0);
+            g.Menus.SaveSoon = true;
+            f.Step();
+            g.LoadProfile = true;
+            f.Step();
+            Assert.Equal(row.Date, g.GloableScores.LevelScores["beginner4"].Scores.Find(s => s.Name == row.Name).Date);
         }
 
         [Fact]

@@ -142,6 +142,24 @@ namespace OldSchoolRacer.Tests
             Assert.True(p.Frame_body.LinearVelocity.X < speed / 2);
         }
 
+        [Fact]
+        public void PresetFourBrakesWithThePadsLeftTrigger()
+        {
+            Begin("easy", 1);
+            PlayerClass p = f.Game.Player1;
+            f.Hold(Keys.Up);
+            f.Step(150);
+            f.Hold();
+            f.Step();
+            float spin = p.Wheel1_body.AngularVelocity;
+            Assert.True(spin > 1);
+            f.Game.Pad1 = new GamePadState(Vector2.Zero, Vector2.Zero, 1, 0, new Buttons[0]);
+            ControlesPresset.ProccessPlayerInput(0);
+            Assert.Equal(spin, p.Wheel1_body.AngularVelocity);
+            ControlesPresset.ProccessPlayerInput(4);
+            Assert.True(p.Wheel1_body.AngularVelocity < spin * 0.9f);
+        }
+
         // How far the frame turns in five frames from the same moment: easy1 restarted, the bike let go in the air.
         float TurnFromTheSameMoment()
         {
@@ -296,6 +314,33 @@ namespace OldSchoolRacer.Tests
             f.Step();
             Assert.Equal(0, segment.GetValue(ghosts));
             ghosts.PersonalData.RemoveAll(g => g.LevelName == "easy2");
+        }
+
+        [Fact]
+        public void PersonalBestAndFasterHighScoreGhostsEachFollowTheirOwnRun()
+        {
+            Begin("easy", 2);
+            GhostDataHandler ghosts = f.Game.GhostLevelData;
+            ghosts.PersonalData.RemoveAll(g => g.LevelName == "easy2");
+            ghosts.HighScoresData.RemoveAll(g => g.LevelName == "easy2");
+            GhostData best = new GhostData("easy2", 0), fastest = new GhostData("easy2", 0);
+            foreach (float t in new[] { 0f, 600f, 2000f })
+                best.AddSegment(t, Vector2.Zero, 0);
+            for (int t = 0; t <= 1500; t += 100)
+                fastest.AddSegment(t, Vector2.Zero, 0);
+            ghosts.PersonalData.Add(best);
+            ghosts.HighScoresData.Add(fastest);
+            ghosts.LoadGhostRun();
+            f.Game.Player1.Frame_body.IsStatic = false;
+            f.Step(40);
+            // Each ghost is drawn between the two segments of its own run that hold the ride's time
+            double now = f.Game.Game_Time_Trial_Mode_Timer.TotalMilliseconds;
+            int own = (int)typeof(GhostDataHandler).GetField("lastsegment", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(ghosts);
+            Assert.InRange(now, best.Segments[own - 1].timestep, best.Segments[own].timestep);
+            int high = (int)typeof(GhostDataHandler).GetField("lasthighsegment", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(ghosts);
+            Assert.InRange(now, fastest.Segments[high - 1].timestep, fastest.Segments[high].timestep);
+            ghosts.PersonalData.Remove(best);
+            ghosts.HighScoresData.Remove(fastest);
         }
 
         [Fact]

@@ -39,6 +39,11 @@ namespace OldSchoolRacer.Tests
             f.Game.Soundsystem.setmode("menu");
             music.Update(500);
             Assert.Same(Song("menu"), MediaPlayer.Queue.ActiveSong);
+            // A skipped track is followed by the playlist's next at once
+            music.SkipTrack();
+            Assert.Equal(MediaState.Stopped, MediaPlayer.State);
+            music.Update(500);
+            Assert.Equal(MediaState.Playing, MediaPlayer.State);
         }
 
         [Fact]

@@ -112,6 +112,7 @@ namespace BelreRo
                     CurrentFrame = 0;
                 _Ended = false;
                 Animate = true;
+                _Render_Rectangle.X = CurrentFrame * _Frame_Width;
             }
         }
 
@@ -138,6 +139,7 @@ namespace BelreRo
         {
             CurrentFrame = TheFrame;
             _Current_Frame_Druation = 0;
+            _Render_Rectangle.X = CurrentFrame * _Frame_Width;
         }
 
         public void Reset(bool StartAnimaiton)

@@ -229,7 +229,7 @@ namespace BelreRo.Modifyers
         {
             Parent = BaseAnim;
             EndPos = End_Pos;
-            StartPos = BaseAnim._Pos;
+            StartPos = BaseAnim._Text_Animation[unit]._Pos_Off_Set;
             StartTime = Start_Time;
             Duration = Life_Time;
             Effect = Mod;

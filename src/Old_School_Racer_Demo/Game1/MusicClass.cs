@@ -181,7 +181,10 @@ namespace BelreRo.Audio
         public void SkipTrack()
         {
             if (GameHasControle)
+            {
                 MediaPlayer.Stop();
+                _LastActivePlaylist = -1;//the playlist starts its next track
+            }
             TimeSinceLastChecked = TimeIntervall;//ASAP
         }
 

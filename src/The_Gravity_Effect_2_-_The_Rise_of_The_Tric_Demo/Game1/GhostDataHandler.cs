@@ -100,7 +100,7 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
                     GhostHighScore = new GhostData(Parent.Menus.CurrentLevel, HighScoresData[i].Bike);
                     foreach (GhostSegmentData G in HighScoresData[i].Segments)
                         GhostHighScore.AddSegment(G);
-                    lastsegment = 0;
+                    lasthighsegment = 0;
                     return true;
                 }
             }
@@ -212,6 +212,7 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
         }
 
         int lastsegment = 0;
+        int lasthighsegment = 0;
         public void Draw(ref SpriteBatch sb)
         {
             if (PlayPersonBest)
@@ -246,37 +247,37 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
             }
             if (PlayHighScore)
             {
-                for (int i = lastsegment; i < GhostHighScore.Segments.Count; i++)
+                for (int i = lasthighsegment; i < GhostHighScore.Segments.Count; i++)
                 {
                     if (Parent.Game_Time_Trial_Mode_Timer.TotalMilliseconds > GhostHighScore.Segments[i].timestep)
                     {
-                        lastsegment = i + 1;
+                        lasthighsegment = i + 1;
                         break;
                     }
                 }
-                for (int i = lastsegment; i < GhostHighScore.Segments.Count; i++)
+                for (int i = lasthighsegment; i < GhostHighScore.Segments.Count; i++)
                 {
                     if (Parent.Game_Time_Trial_Mode_Timer.TotalMilliseconds > GhostHighScore.Segments[i].timestep)
                     {
-                        lastsegment = i + 1;
+                        lasthighsegment = i + 1;
                         break;
                     }
                 }
-                if (lastsegment > 0 && lastsegment < GhostHighScore.Segments.Count)
+                if (lasthighsegment > 0 && lasthighsegment < GhostHighScore.Segments.Count)
                 {
                     Vector2 Pos = Vector2.Zero;
-                    Pos.X = MathHelper.Lerp(GhostHighScore.Segments[lastsegment - 1].Pos.X, GhostHighScore.Segments[lastsegment].Pos.X, (float)(Parent.Game_Time_Trial_Mode_Timer.TotalMilliseconds - GhostHighScore.Segments[lastsegment - 1].timestep) / (GhostHighScore.Segments[lastsegment].timestep - GhostHighScore.Segments[lastsegment - 1].timestep));
-                    Pos.Y = MathHelper.Lerp(GhostHighScore.Segments[lastsegment - 1].Pos.Y, GhostHighScore.Segments[lastsegment].Pos.Y, (float)(Parent.Game_Time_Trial_Mode_Timer.TotalMilliseconds - GhostHighScore.Segments[lastsegment - 1].timestep) / (GhostHighScore.Segments[lastsegment].timestep - GhostHighScore.Segments[lastsegment - 1].timestep));
+                    Pos.X = MathHelper.Lerp(GhostHighScore.Segments[lasthighsegment - 1].Pos.X, GhostHighScore.Segments[lasthighsegment].Pos.X, (float)(Parent.Game_Time_Trial_Mode_Timer.TotalMilliseconds - GhostHighScore.Segments[lasthighsegment - 1].timestep) / (GhostHighScore.Segments[lasthighsegment].timestep - GhostHighScore.Segments[lasthighsegment - 1].timestep));
+                    Pos.Y = MathHelper.Lerp(GhostHighScore.Segments[lasthighsegment - 1].Pos.Y, GhostHighScore.Segments[lasthighsegment].Pos.Y, (float)(Parent.Game_Time_Trial_Mode_Timer.TotalMilliseconds - GhostHighScore.Segments[lasthighsegment - 1].timestep) / (GhostHighScore.Segments[lasthighsegment].timestep - GhostHighScore.Segments[lasthighsegment - 1].timestep));
 
                     float Rot = 0;
-                    if (MathHelper.Distance(GhostHighScore.Segments[lastsegment - 1].Rotation, GhostHighScore.Segments[lastsegment].Rotation) <= MathHelper.Pi)
-                        Rot = MathHelper.Lerp(GhostHighScore.Segments[lastsegment - 1].Rotation, GhostHighScore.Segments[lastsegment].Rotation, (float)(Parent.Game_Time_Trial_Mode_Timer.TotalMilliseconds - GhostHighScore.Segments[lastsegment - 1].timestep) / (GhostHighScore.Segments[lastsegment].timestep - GhostHighScore.Segments[lastsegment - 1].timestep));
+                    if (MathHelper.Distance(GhostHighScore.Segments[lasthighsegment - 1].Rotation, GhostHighScore.Segments[lasthighsegment].Rotation) <= MathHelper.Pi)
+                        Rot = MathHelper.Lerp(GhostHighScore.Segments[lasthighsegment - 1].Rotation, GhostHighScore.Segments[lasthighsegment].Rotation, (float)(Parent.Game_Time_Trial_Mode_Timer.TotalMilliseconds - GhostHighScore.Segments[lasthighsegment - 1].timestep) / (GhostHighScore.Segments[lasthighsegment].timestep - GhostHighScore.Segments[lasthighsegment - 1].timestep));
                     else
                     {
-                        if (GhostHighScore.Segments[lastsegment - 1].Rotation < GhostHighScore.Segments[lastsegment].Rotation)
-                            Rot = MathHelper.Lerp(GhostHighScore.Segments[lastsegment - 1].Rotation + MathHelper.TwoPi, GhostHighScore.Segments[lastsegment].Rotation, (float)(Parent.Game_Time_Trial_Mode_Timer.TotalMilliseconds - GhostHighScore.Segments[lastsegment - 1].timestep) / (GhostHighScore.Segments[lastsegment].timestep - GhostHighScore.Segments[lastsegment - 1].timestep));
+                        if (GhostHighScore.Segments[lasthighsegment - 1].Rotation < GhostHighScore.Segments[lasthighsegment].Rotation)
+                            Rot = MathHelper.Lerp(GhostHighScore.Segments[lasthighsegment - 1].Rotation + MathHelper.TwoPi, GhostHighScore.Segments[lasthighsegment].Rotation, (float)(Parent.Game_Time_Trial_Mode_Timer.TotalMilliseconds - GhostHighScore.Segments[lasthighsegment - 1].timestep) / (GhostHighScore.Segments[lasthighsegment].timestep - GhostHighScore.Segments[lasthighsegment - 1].timestep));
                         else
-                            Rot = MathHelper.Lerp(GhostHighScore.Segments[lastsegment - 1].Rotation, GhostHighScore.Segments[lastsegment].Rotation + MathHelper.TwoPi, (float)(Parent.Game_Time_Trial_Mode_Timer.TotalMilliseconds - GhostHighScore.Segments[lastsegment - 1].timestep) / (GhostHighScore.Segments[lastsegment].timestep - GhostHighScore.Segments[lastsegment - 1].timestep));
+                            Rot = MathHelper.Lerp(GhostHighScore.Segments[lasthighsegment - 1].Rotation, GhostHighScore.Segments[lasthighsegment].Rotation + MathHelper.TwoPi, (float)(Parent.Game_Time_Trial_Mode_Timer.TotalMilliseconds - GhostHighScore.Segments[lasthighsegment - 1].timestep) / (GhostHighScore.Segments[lasthighsegment].timestep - GhostHighScore.Segments[lasthighsegment - 1].timestep));
                     }
 
                     sb.Draw(HTextureFrame, Pos - Parent.camera.pos, null, Color.Gray * 0.5f, Rot, new Vector2(140f / 2, 75f / 2), 1f, SpriteEffects.None, 0f);

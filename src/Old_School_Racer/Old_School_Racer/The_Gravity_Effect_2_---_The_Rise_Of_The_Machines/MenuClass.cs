@@ -163,7 +163,7 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
                     }
                     int CurrentBox = 0;
                     int BoxesWide = 0;
-                    for (int i = (CurrentPage * 4); i < Stages.Count && CurrentBox < 4; i++)
+                    for (int i = 0; i < Stages.Count && CurrentBox < 4; i++)
                     {
                         if (new Rectangle(
                             20 + (BoxesWide * 260),

@@ -27,6 +27,7 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
         public ParticalEffectClass(Vector2 pos, ContentManager Content)
         {
             Area = new Rectangle((int)pos.X, (int)pos.Y, 400, 300);
+            Sprite = Content.Load<Texture2D>(@"imgs\gui\whitelevel");
         }
         public bool Check(Vector2 Pos)
         {

@@ -208,7 +208,6 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
                 CreateRectangleObj(Pos, mass, inRotation, IsStatic, sprite, on);
 
             }
-            Col.OnCollision += ObjectColEvent;
             imgid = inimgid;
             if (IsStatic)
             {
