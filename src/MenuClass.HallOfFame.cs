@@ -371,7 +371,7 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
         private void AddToEliteScore(ref string nam, int pos)
         {
             int score = 0;
-            if (pos > MaxButtons)
+            if (pos > 10)
             {
                 score = 51 - pos;
             }

@@ -491,7 +491,7 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
                 }
                 for(int i = 0; i < OptPos.Length; i++)
                 {
-                    if (new Rectangle((int)OptPos[i].X - 50, (int)OptPos[i].Y - MaxButtons, 300, 60).Contains(new Point(MouseX, MouseY)))
+                    if (new Rectangle((int)OptPos[i].X - 50, (int)OptPos[i].Y - 10, 300, 60).Contains(new Point(MouseX, MouseY)))
                     {
                         if (i == 0)
                         {

@@ -139,7 +139,7 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
                         SelectingBike = true;
                         BikeOffset = (int)CurrentBike * 400;
                     }
-                    for (byte i = 0; i < 5; i++)
+                    for (byte i = 0; i < MaxLevelsPerSet; i++)
                     {
                         if (new Rectangle(40, 40 + (i * 70), 230, 60).Contains(mouse))
                         {
@@ -172,16 +172,16 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
                         {
                             if (!Parent.DemoMode || (Parent.DemoMode && i < 3))
                             {
-                                if (LevelsCompleted.Count >= 5 * i)
+                                if (LevelsCompleted.Count >= MaxLevelsPerSet * i)
                                 {
                                     SelectedLevelSet = (byte)i;
                                     currentLevelSelected = 0;
-                                    for (int j = 0; j < 5; j++)
+                                    for (int j = 0; j < MaxLevelsPerSet; j++)
                                     {
                                         LevelsToPlay[j] = Parent.Content.RootDirectory + Stages[i].LevelPath[j];
                                         LevelNames[j] = Stages[i].BaseName + (j + 1).ToString();
                                     }
-                                    NumberOfLevelsInThisSet = 5;
+                                    NumberOfLevelsInThisSet = MaxLevelsPerSet;
                                     CurrentLevelName = LevelNames[0];
                                 }
                             }
@@ -311,7 +311,7 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
                     new Vector2(Parent.FontPack.DebugFont.MeasureString(Stages[i].StageName).X / 2, 0),
                     1.0f, SpriteEffects.None, 0);
                 
-                for (int k = 0; k < 5; k++)
+                for (int k = 0; k < MaxLevelsPerSet; k++)
                 {
                     string GetLevelBase = Stages[i].BaseName + (k + 1).ToString();
                     byte GotMedal = MedalHandler.GotMedal(GetLevelBase);
@@ -347,7 +347,7 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
                         0.71f, SpriteEffects.None, 0);
                 }
                 
-                if (LevelsCompleted.Count < 5 * i)
+                if (LevelsCompleted.Count < MaxLevelsPerSet * i)
                 {
                     Parent.guiBatch.Draw(Parent.PadLockIcon, new Vector2(105 + (BoxesWide * 260) - (Int32)OFF.X,
                         25 + (100 * CurrentBox) - (Int32)OFF.Y), Color.White);
@@ -414,7 +414,7 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
             Color.Black * Fades[0] * Fades[1]);
             Parent.guiBatch.DrawString(Parent.FontPack.DebugFont, Medal, new Vector2(640, 370),
             Color.White * Fades[0] * Fades[1]);
-            for (int i = 0; i < 5; i++)
+            for (int i = 0; i < MaxLevelsPerSet; i++)
             {
                 if (i == currentLevelSelected)
                 {

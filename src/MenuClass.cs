@@ -183,13 +183,13 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
 
         private short SelectedLevelSet = -1;
 
-        private string[] LevelsToPlay = new string[5];
+        private string[] LevelsToPlay = new string[MaxLevelsPerSet];
 
-        private string[] LevelNames = new string[5];
+        private string[] LevelNames = new string[MaxLevelsPerSet];
 
         public string CurrentLevelName;
 
-        private int NumberOfLevelsInThisSet = 5;
+        private int NumberOfLevelsInThisSet = MaxLevelsPerSet;
 
         public float Offset;
 
