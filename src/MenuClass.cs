@@ -217,7 +217,7 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
 
         private bool CalculatedRank;
 
-        private List<MenuClass.PlayStru> RankScores = new List<MenuClass.PlayStru>();
+        private List<PlayStru> RankScores = new List<PlayStru>();
 
         private bool LocateElitePos;
 
@@ -279,50 +279,50 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
 
         public MenuClass(Game1 theparent)
         {
-            this.MedalOutline = theparent.Content.Load<Texture2D>("imgs\\gui\\medaloutline");
-            this.MuteOff = theparent.Content.Load<Texture2D>("imgs\\gui\\MUTE_off");
-            this.MuteOn = theparent.Content.Load<Texture2D>("imgs\\gui\\MUTE_on");
-            this.TextureSync = theparent.Content.Load<Texture2D>("imgs\\gui\\sync");
-            this.DemoTexture = theparent.Content.Load<Texture2D>("imgs\\gui\\demo");
-            this.Arrows = theparent.Content.Load<Texture2D>("imgs\\gui\\arrows");
-            this.ArrowUpArea = new Rectangle(0, 0, 80, 36);
-            this.ArrowDownArea = new Rectangle(0, 36, 80, 36);
-            this.ArrowNoneArea = new Rectangle(0, 72, 80, 10);
-            this.PerscentageCompleate = 0f;
-            this.BlackLevel = theparent.Content.Load<Texture2D>("imgs\\gui\\blacklevel");
-            this.WhiteLevel = theparent.Content.Load<Texture2D>("imgs\\gui\\whitelevel");
-            this.UsedBikes = new bool[theparent._BikeSet.Length];
+            MedalOutline = theparent.Content.Load<Texture2D>("imgs\\gui\\medaloutline");
+            MuteOff = theparent.Content.Load<Texture2D>("imgs\\gui\\MUTE_off");
+            MuteOn = theparent.Content.Load<Texture2D>("imgs\\gui\\MUTE_on");
+            TextureSync = theparent.Content.Load<Texture2D>("imgs\\gui\\sync");
+            DemoTexture = theparent.Content.Load<Texture2D>("imgs\\gui\\demo");
+            Arrows = theparent.Content.Load<Texture2D>("imgs\\gui\\arrows");
+            ArrowUpArea = new Rectangle(0, 0, 80, 36);
+            ArrowDownArea = new Rectangle(0, 36, 80, 36);
+            ArrowNoneArea = new Rectangle(0, 72, 80, 10);
+            PerscentageCompleate = 0f;
+            BlackLevel = theparent.Content.Load<Texture2D>("imgs\\gui\\blacklevel");
+            WhiteLevel = theparent.Content.Load<Texture2D>("imgs\\gui\\whitelevel");
+            UsedBikes = new bool[theparent._BikeSet.Length];
             for (int i = 0; i < theparent._BikeSet.Length; i++)
             {
-                this.UsedBikes[i] = false;
+                UsedBikes[i] = false;
             }
-            this.UsedBikes[0] = true;
-            this.TextureBikeSelect = theparent.Content.Load<Texture2D>("imgs\\gui\\Bike MENU");
-            this.TextureStar = theparent.Content.Load<Texture2D>("imgs\\gui\\Star");
-            this.BikesTextures = new Texture2D[5];
-            this.BikesTextures[0] = theparent.Content.Load<Texture2D>("imgs\\Bikes\\Gui\\bike01");
-            this.BikesTextures[1] = theparent.Content.Load<Texture2D>("imgs\\Bikes\\Gui\\bike02");
-            this.BikesTextures[2] = theparent.Content.Load<Texture2D>("imgs\\Bikes\\Gui\\Bike03");
-            this.BikesTextures[3] = theparent.Content.Load<Texture2D>("imgs\\Bikes\\Gui\\Bike04");
-            this.BikesTextures[4] = theparent.Content.Load<Texture2D>("imgs\\Bikes\\Gui\\Bike05");
-            this.TextureMainMenu = theparent.Content.Load<Texture2D>("imgs\\gui\\Main Menu");
-            this.TextureSplashScreen = theparent.Content.Load<Texture2D>("imgs\\gui\\splashscreen");
-            this.Credits = theparent.Content.Load<Texture2D>("imgs\\gui\\credits");
-            this.Gui_Press_A_To_Start = theparent.Content.Load<Texture2D>("imgs\\gui\\Gui_PressAToPlay");
-            this.Parent = theparent;
-            this.TiltControleAccPos1 = new Vector2(680f, (float)(348 - this.Parent.ScaleHeight));
-            this.TiltcontroleAccPos2 = new Vector2(680f, (float)(348 - this.Parent.ScaleHeight));
-            this.TiltControleBrakePos1 = new Vector2(530f, (float)(348 - this.Parent.ScaleHeight));
-            this.TiltControleBrakePos2 = new Vector2(20f, (float)(348 - this.Parent.ScaleHeight));
-            this.TouchControleAccPos1 = new Vector2(680f, (float)(348 - this.Parent.ScaleHeight));
-            this.TouchControleBrakePos1 = new Vector2(530f, (float)(348 - this.Parent.ScaleHeight));
-            this.TouchcontrolsteerPos1 = new Vector2(50f, (float)(400 - this.Parent.ScaleHeight));
-            this.TouchControleAccPos2 = new Vector2(680f, (float)(348 - this.Parent.ScaleHeight));
-            this.TouchControleBrakePos2 = new Vector2(530f, (float)(348 - this.Parent.ScaleHeight));
-            this.TouchcontrolsteerPos2 = new Vector2(50f, (float)(400 - this.Parent.ScaleHeight));
-            this.MedalHandler = new MedalHanderClass();
-            this.Stages.Add(new StagesClass("Easy Levels", "easy"));
-            this.Stages[0].SetLevels(new string[]
+            UsedBikes[0] = true;
+            TextureBikeSelect = theparent.Content.Load<Texture2D>("imgs\\gui\\Bike MENU");
+            TextureStar = theparent.Content.Load<Texture2D>("imgs\\gui\\Star");
+            BikesTextures = new Texture2D[5];
+            BikesTextures[0] = theparent.Content.Load<Texture2D>("imgs\\Bikes\\Gui\\bike01");
+            BikesTextures[1] = theparent.Content.Load<Texture2D>("imgs\\Bikes\\Gui\\bike02");
+            BikesTextures[2] = theparent.Content.Load<Texture2D>("imgs\\Bikes\\Gui\\Bike03");
+            BikesTextures[3] = theparent.Content.Load<Texture2D>("imgs\\Bikes\\Gui\\Bike04");
+            BikesTextures[4] = theparent.Content.Load<Texture2D>("imgs\\Bikes\\Gui\\Bike05");
+            TextureMainMenu = theparent.Content.Load<Texture2D>("imgs\\gui\\Main Menu");
+            TextureSplashScreen = theparent.Content.Load<Texture2D>("imgs\\gui\\splashscreen");
+            Credits = theparent.Content.Load<Texture2D>("imgs\\gui\\credits");
+            Gui_Press_A_To_Start = theparent.Content.Load<Texture2D>("imgs\\gui\\Gui_PressAToPlay");
+            Parent = theparent;
+            TiltControleAccPos1 = new Vector2(680f, 348 - Parent.ScaleHeight);
+            TiltcontroleAccPos2 = new Vector2(680f, 348 - Parent.ScaleHeight);
+            TiltControleBrakePos1 = new Vector2(530f, 348 - Parent.ScaleHeight);
+            TiltControleBrakePos2 = new Vector2(20f, 348 - Parent.ScaleHeight);
+            TouchControleAccPos1 = new Vector2(680f, 348 - Parent.ScaleHeight);
+            TouchControleBrakePos1 = new Vector2(530f, 348 - Parent.ScaleHeight);
+            TouchcontrolsteerPos1 = new Vector2(50f, 400 - Parent.ScaleHeight);
+            TouchControleAccPos2 = new Vector2(680f, 348 - Parent.ScaleHeight);
+            TouchControleBrakePos2 = new Vector2(530f, 348 - Parent.ScaleHeight);
+            TouchcontrolsteerPos2 = new Vector2(50f, 400 - Parent.ScaleHeight);
+            MedalHandler = new MedalHanderClass();
+            Stages.Add(new StagesClass("Easy Levels", "easy"));
+            Stages[0].SetLevels(new string[]
 				{
 					"\\Levels\\easy\\easy levels01.map",
 					"\\Levels\\easy\\easy levels02.map",
@@ -330,13 +330,13 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
 					"\\Levels\\easy\\easy levels04.map",
 					"\\Levels\\easy\\easy levels05.map"
 				});
-            this.MedalHandler.Add("easy1", 21565f);
-            this.MedalHandler.Add("easy2", 17688f);
-            this.MedalHandler.Add("easy3", 36152f);
-            this.MedalHandler.Add("easy4", 19086f);
-            this.MedalHandler.Add("easy5", 20456f);
-            this.Stages.Add(new StagesClass("Beginner Levels", "beginner"));
-            this.Stages[1].SetLevels(new string[]
+            MedalHandler.Add("easy1", 21565f);
+            MedalHandler.Add("easy2", 17688f);
+            MedalHandler.Add("easy3", 36152f);
+            MedalHandler.Add("easy4", 19086f);
+            MedalHandler.Add("easy5", 20456f);
+            Stages.Add(new StagesClass("Beginner Levels", "beginner"));
+            Stages[1].SetLevels(new string[]
 				{
 					"\\Levels\\beginner\\beginner levels01.map",
 					"\\Levels\\beginner\\beginner levels02.map",
@@ -344,13 +344,13 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
 					"\\Levels\\beginner\\beginner levels04.map",
 					"\\Levels\\beginner\\beginner levels05.map"
 				});
-            this.MedalHandler.Add("beginner1", 20347f);
-            this.MedalHandler.Add("beginner2", 19840f);
-            this.MedalHandler.Add("beginner3", 14565f);
-            this.MedalHandler.Add("beginner4", 17152f);
-            this.MedalHandler.Add("beginner5", 25521f);
-            this.Stages.Add(new StagesClass("Normal Levels", "normal"));
-            this.Stages[2].SetLevels(new string[]
+            MedalHandler.Add("beginner1", 20347f);
+            MedalHandler.Add("beginner2", 19840f);
+            MedalHandler.Add("beginner3", 14565f);
+            MedalHandler.Add("beginner4", 17152f);
+            MedalHandler.Add("beginner5", 25521f);
+            Stages.Add(new StagesClass("Normal Levels", "normal"));
+            Stages[2].SetLevels(new string[]
 				{
 					"\\Levels\\normal\\normal levels01.map",
 					"\\Levels\\normal\\normal levels02.map",
@@ -358,13 +358,13 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
 					"\\Levels\\normal\\normal levels04.map",
 					"\\Levels\\normal\\normal levels05.map"
 				});
-            this.MedalHandler.Add("normal1", 28173f);
-            this.MedalHandler.Add("normal2", 24043f);
-            this.MedalHandler.Add("normal3", 18739f);
-            this.MedalHandler.Add("normal4", 16869f);
-            this.MedalHandler.Add("normal5", 23652f);
-            this.Stages.Add(new StagesClass("Moderate Levels", "moderate"));
-            this.Stages[3].SetLevels(new string[]
+            MedalHandler.Add("normal1", 28173f);
+            MedalHandler.Add("normal2", 24043f);
+            MedalHandler.Add("normal3", 18739f);
+            MedalHandler.Add("normal4", 16869f);
+            MedalHandler.Add("normal5", 23652f);
+            Stages.Add(new StagesClass("Moderate Levels", "moderate"));
+            Stages[3].SetLevels(new string[]
 				{
 					"\\Levels\\moderate\\moderate levels01.map",
 					"\\Levels\\moderate\\moderate levels02.map",
@@ -372,13 +372,13 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
 					"\\Levels\\moderate\\moderate levels04.map",
 					"\\Levels\\moderate\\moderate levels05.map"
 				});
-            this.MedalHandler.Add("moderate1", 25195f);
-            this.MedalHandler.Add("moderate2", 26978f);
-            this.MedalHandler.Add("moderate3", 32695f);
-            this.MedalHandler.Add("moderate4", 59695f);
-            this.MedalHandler.Add("moderate5", 14086f);
-            this.Stages.Add(new StagesClass("Crazy Levels", "wacky"));
-            this.Stages[4].SetLevels(new string[]
+            MedalHandler.Add("moderate1", 25195f);
+            MedalHandler.Add("moderate2", 26978f);
+            MedalHandler.Add("moderate3", 32695f);
+            MedalHandler.Add("moderate4", 59695f);
+            MedalHandler.Add("moderate5", 14086f);
+            Stages.Add(new StagesClass("Crazy Levels", "wacky"));
+            Stages[4].SetLevels(new string[]
 				{
 					"\\Levels\\crazy\\crazy levels01.map",
 					"\\Levels\\crazy\\crazy levels02.map",
@@ -386,13 +386,13 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
 					"\\Levels\\crazy\\crazy levels04.map",
 					"\\Levels\\crazy\\crazy levels05.map"
 				});
-            this.MedalHandler.Add("wacky1", 30456f);
-            this.MedalHandler.Add("wacky2", 29739f);
-            this.MedalHandler.Add("wacky3", 26108f);
-            this.MedalHandler.Add("wacky4", 22918f);
-            this.MedalHandler.Add("wacky5", 30673f);
-            this.Stages.Add(new StagesClass("Challenging Levels", "challenging"));
-            this.Stages[5].SetLevels(new string[]
+            MedalHandler.Add("wacky1", 30456f);
+            MedalHandler.Add("wacky2", 29739f);
+            MedalHandler.Add("wacky3", 26108f);
+            MedalHandler.Add("wacky4", 22918f);
+            MedalHandler.Add("wacky5", 30673f);
+            Stages.Add(new StagesClass("Challenging Levels", "challenging"));
+            Stages[5].SetLevels(new string[]
 				{
 					"\\Levels\\challenging\\challenging levels01.map",
 					"\\Levels\\challenging\\challenging levels02.map",
@@ -400,13 +400,13 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
 					"\\Levels\\challenging\\challenging levels04.map",
 					"\\Levels\\challenging\\challenging levels05.map"
 				});
-            this.MedalHandler.Add("challenging1", 22872f);
-            this.MedalHandler.Add("challenging2", 21847f);
-            this.MedalHandler.Add("challenging3", 17369f);
-            this.MedalHandler.Add("challenging4", 18608f);
-            this.MedalHandler.Add("challenging5", 36847f);
-            this.Stages.Add(new StagesClass("Hard Levels", "hard"));
-            this.Stages[6].SetLevels(new string[]
+            MedalHandler.Add("challenging1", 22872f);
+            MedalHandler.Add("challenging2", 21847f);
+            MedalHandler.Add("challenging3", 17369f);
+            MedalHandler.Add("challenging4", 18608f);
+            MedalHandler.Add("challenging5", 36847f);
+            Stages.Add(new StagesClass("Hard Levels", "hard"));
+            Stages[6].SetLevels(new string[]
 				{
 					"\\Levels\\hard\\hard levels01.map",
 					"\\Levels\\hard\\hard levels02.map",
@@ -414,13 +414,13 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
 					"\\Levels\\hard\\hard levels04.map",
 					"\\Levels\\hard\\hard levels05.map"
 				});
-            this.MedalHandler.Add("hard1", 18043f);
-            this.MedalHandler.Add("hard2", 10260f);
-            this.MedalHandler.Add("hard3", 40847f);
-            this.MedalHandler.Add("hard4", 20630f);
-            this.MedalHandler.Add("hard5", 18695f);
-            this.Stages.Add(new StagesClass("Difficult Levels", "difficult"));
-            this.Stages[7].SetLevels(new string[]
+            MedalHandler.Add("hard1", 18043f);
+            MedalHandler.Add("hard2", 10260f);
+            MedalHandler.Add("hard3", 40847f);
+            MedalHandler.Add("hard4", 20630f);
+            MedalHandler.Add("hard5", 18695f);
+            Stages.Add(new StagesClass("Difficult Levels", "difficult"));
+            Stages[7].SetLevels(new string[]
 				{
 					"\\Levels\\difficult\\difficult levels01.map",
 					"\\Levels\\difficult\\difficult levels02.map",
@@ -428,13 +428,13 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
 					"\\Levels\\difficult\\difficult levels04.map",
 					"\\Levels\\difficult\\difficult levels05.map"
 				});
-            this.MedalHandler.Add("difficult1", 22826f);
-            this.MedalHandler.Add("difficult2", 25456f);
-            this.MedalHandler.Add("difficult3", 22304f);
-            this.MedalHandler.Add("difficult4", 57739f);
-            this.MedalHandler.Add("difficult5", 30956f);
-            this.Stages.Add(new StagesClass("Insane Levels", "insane"));
-            this.Stages[8].SetLevels(new string[]
+            MedalHandler.Add("difficult1", 22826f);
+            MedalHandler.Add("difficult2", 25456f);
+            MedalHandler.Add("difficult3", 22304f);
+            MedalHandler.Add("difficult4", 57739f);
+            MedalHandler.Add("difficult5", 30956f);
+            Stages.Add(new StagesClass("Insane Levels", "insane"));
+            Stages[8].SetLevels(new string[]
 				{
 					"\\Levels\\insane\\insane levels01.map",
 					"\\Levels\\insane\\insane levels02.map",
@@ -442,13 +442,13 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
 					"\\Levels\\insane\\insane levels04.map",
 					"\\Levels\\insane\\insane levels05.map"
 				});
-            this.MedalHandler.Add("insane1", 27695f);
-            this.MedalHandler.Add("insane2", 29717f);
-            this.MedalHandler.Add("insane3", 37804f);
-            this.MedalHandler.Add("insane4", 24326f);
-            this.MedalHandler.Add("insane5", 49239f);
-            this.Stages.Add(new StagesClass("Invisible Levels", "invisible"));
-            this.Stages[9].SetLevels(new string[]
+            MedalHandler.Add("insane1", 27695f);
+            MedalHandler.Add("insane2", 29717f);
+            MedalHandler.Add("insane3", 37804f);
+            MedalHandler.Add("insane4", 24326f);
+            MedalHandler.Add("insane5", 49239f);
+            Stages.Add(new StagesClass("Invisible Levels", "invisible"));
+            Stages[9].SetLevels(new string[]
 				{
 					"\\Levels\\invisible\\invisible levels01.map",
 					"\\Levels\\invisible\\invisible levels02.map",
@@ -456,121 +456,121 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
 					"\\Levels\\invisible\\invisible levels04.map",
 					"\\Levels\\invisible\\invisible levels05.map"
 				});
-            this.MedalHandler.Add("invisible1", 24200f);
-            this.MedalHandler.Add("invisible2", 19200f);
-            this.MedalHandler.Add("invisible3", 29800f);
-            this.MedalHandler.Add("invisible4", 22400f);
-            this.MedalHandler.Add("invisible5", 33700f);
+            MedalHandler.Add("invisible1", 24200f);
+            MedalHandler.Add("invisible2", 19200f);
+            MedalHandler.Add("invisible3", 29800f);
+            MedalHandler.Add("invisible4", 22400f);
+            MedalHandler.Add("invisible5", 33700f);
         }
 
         public void Update(ref GameTime time)
         {
-            if (!this.showhalloffame && this.CurrentMenu != "splashscreen" && Parent.gameMouse.Clicked_Left() && new Rectangle(700, 0, 100, 80).Contains(new Point((int)this.Parent.gameMouse.pos.X, (int)this.Parent.gameMouse.pos.Y)))
+            if (!showhalloffame && CurrentMenu != "splashscreen" && Parent.gameMouse.Clicked_Left() && new Rectangle(700, 0, 100, 80).Contains(new Point((int)Parent.gameMouse.pos.X, (int)Parent.gameMouse.pos.Y)))
             {
-                this.Parent.GameMusic.IsMute = !this.Parent.GameMusic.IsMute;
+                Parent.GameMusic.IsMute = !Parent.GameMusic.IsMute;
             }
             if (ShowOptions)
             {
-                this.UpdateOptions();
+                UpdateOptions();
                 return;
             }
-            if (!this.ShowEliteHallOfFame)
+            if (!ShowEliteHallOfFame)
             {
-                if ((this.Parent.kb.IsKeyDown(Keys.Back) && this.Parent.lastkb.IsKeyUp(Keys.Back)) || (this.Parent.Pad1.Buttons.Back == ButtonState.Pressed && this.Parent.LastPad1.Buttons.Back == ButtonState.Released))
+                if ((Parent.kb.IsKeyDown(Keys.Back) && Parent.lastkb.IsKeyUp(Keys.Back)) || (Parent.Pad1.Buttons.Back == ButtonState.Pressed && Parent.LastPad1.Buttons.Back == ButtonState.Released))
                 {
-                    if (!this.SelectingBike)
+                    if (!SelectingBike)
                     {
-                        if (this.CurrentMenu == "stageselect")
+                        if (CurrentMenu == "stageselect")
                         {
-                            if (this.SelectedLevelSet == -1)
+                            if (SelectedLevelSet == -1)
                             {
-                                if (this.showhalloffame)
+                                if (showhalloffame)
                                 {
-                                    this.showhalloffame = false;
-                                    this.JustCompleatedLevel = false;
+                                    showhalloffame = false;
+                                    JustCompleatedLevel = false;
                                     return;
                                 }
-                                this.CurrentMenu = "mainmenu";
+                                CurrentMenu = "mainmenu";
                             }
                         }
-                        else if (this.CurrentMenu == "levelselect")
+                        else if (CurrentMenu == "levelselect")
                         {
-                            if (this.showhalloffame)
+                            if (showhalloffame)
                             {
-                                this.showhalloffame = false;
-                                this.JustCompleatedLevel = false;
+                                showhalloffame = false;
+                                JustCompleatedLevel = false;
                                 return;
                             }
-                            if (this.TextureHandler.Scale < 1.6f)
+                            if (TextureHandler.Scale < 1.6f)
                             {
-                                this.CurrentMenu = "stageselect";
+                                CurrentMenu = "stageselect";
                             }
-                            else if (this.showhalloffame)
+                            else if (showhalloffame)
                             {
-                                this.showhalloffame = false;
-                                this.JustCompleatedLevel = false;
+                                showhalloffame = false;
+                                JustCompleatedLevel = false;
                             }
                             else
                             {
-                                this.TextureHandler.ZoomIn = false;
+                                TextureHandler.ZoomIn = false;
                             }
                         }
-                        else if (this.CurrentMenu == "mainmenu")
+                        else if (CurrentMenu == "mainmenu")
                         {
-                            this.CurrentMenu = "splashscreen";
-                            this.Parent.LastPad1 = this.Parent.Pad1;
+                            CurrentMenu = "splashscreen";
+                            Parent.LastPad1 = Parent.Pad1;
                         }
                     }
                 }
-                if (!this.SelectingBike)
+                if (!SelectingBike)
                 {
-                    if (this.CurrentMenu == "stageselect")
+                    if (CurrentMenu == "stageselect")
                     {
-                        if (this.showhalloffame)
+                        if (showhalloffame)
                         {
-                            this.UpdateHallOfFame();
+                            UpdateHallOfFame();
                         }
                         else
                         {
-                            this.UpdateStageSelect();
+                            UpdateStageSelect();
                         }
                     }
-                    else if (this.CurrentMenu == "mainmenu")
+                    else if (CurrentMenu == "mainmenu")
                     {
-                        this.UpdateMainMenu();
+                        UpdateMainMenu();
                     }
-                    else if (this.CurrentMenu == "splashscreen")
+                    else if (CurrentMenu == "splashscreen")
                     {
-                        this.UpdateSplashScreen();
+                        UpdateSplashScreen();
                     }
-                    if (this.CurrentMenu != "mainmenu" && !Parent.ProflieSaving.IsSaving && !Parent.ProflieSaving.IsLoading && !Parent.GloableScores.IsSaving && !Parent.GloableScores.IsLoading)
+                    if (CurrentMenu != "mainmenu" && !Parent.ProflieSaving.IsSaving && !Parent.ProflieSaving.IsLoading && !Parent.GloableScores.IsSaving && !Parent.GloableScores.IsLoading)
                     {
-                        if (!this.SelectingBike && !Parent.ProflieSaving.IsLoading && !Parent.ProflieSaving.IsSaving && Parent.Player1 != null)
+                        if (!SelectingBike && !Parent.ProflieSaving.IsLoading && !Parent.ProflieSaving.IsSaving && Parent.Player1 != null)
                             Parent.Player1._Time_Spent += (float)time.ElapsedGameTime.TotalSeconds;
-                        if (this.DataOn && !Parent.DemoMode)
+                        if (DataOn && !Parent.DemoMode)
                         {
-                            this.SendScoresToSever((float)time.ElapsedGameTime.TotalSeconds);
-                            this.ReciveScoresFromSever((float)time.ElapsedGameTime.TotalSeconds);
+                            SendScoresToSever((float)time.ElapsedGameTime.TotalSeconds);
+                            ReciveScoresFromSever((float)time.ElapsedGameTime.TotalSeconds);
                         }
                     }
                 }
-                if (this.SelectingBike)
+                if (SelectingBike)
                 {
-                    this.UpdateBikeSelect();
+                    UpdateBikeSelect();
                     return;
                 }
             }
             else
             {
-                this.UpdateEliteHallOfFame();
-                if (this.CurrentMenu != "mainmenu" && !Parent.ProflieSaving.IsSaving && !Parent.ProflieSaving.IsLoading && !Parent.GloableScores.IsSaving && !Parent.GloableScores.IsLoading)
+                UpdateEliteHallOfFame();
+                if (CurrentMenu != "mainmenu" && !Parent.ProflieSaving.IsSaving && !Parent.ProflieSaving.IsLoading && !Parent.GloableScores.IsSaving && !Parent.GloableScores.IsLoading)
                 {
-                    if (!this.SelectingBike && !Parent.ProflieSaving.IsLoading && !Parent.ProflieSaving.IsSaving && Parent.Player1 != null)
+                    if (!SelectingBike && !Parent.ProflieSaving.IsLoading && !Parent.ProflieSaving.IsSaving && Parent.Player1 != null)
                         Parent.Player1._Time_Spent += (float)time.ElapsedGameTime.TotalSeconds;
-                    if (this.DataOn && !Parent.DemoMode)
+                    if (DataOn && !Parent.DemoMode)
                     {
-                        this.SendScoresToSever((float)time.ElapsedGameTime.TotalSeconds);
-                        this.ReciveScoresFromSever((float)time.ElapsedGameTime.TotalSeconds);
+                        SendScoresToSever((float)time.ElapsedGameTime.TotalSeconds);
+                        ReciveScoresFromSever((float)time.ElapsedGameTime.TotalSeconds);
                     }
                 }
             }
@@ -578,121 +578,121 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
 
         public void Draw(GameTime time)
         {
-            this.Parent.GraphicsDevice.Clear(Color.Black);
-            this.Parent.guiBatch.Draw(this.TextureMainMenu, Vector2.Zero, Color.White);
-            if (!this.ShowEliteHallOfFame)
+            Parent.GraphicsDevice.Clear(Color.Black);
+            Parent.guiBatch.Draw(TextureMainMenu, Vector2.Zero, Color.White);
+            if (!ShowEliteHallOfFame)
             {
-                if (this.CurrentMenu == "mainmenu")
+                if (CurrentMenu == "mainmenu")
                 {
-                    this.DrawMainMenu();
+                    DrawMainMenu();
                 }
-                else if (this.CurrentMenu == "splashscreen")
+                else if (CurrentMenu == "splashscreen")
                 {
-                    this.DrawSplashScreen();
+                    DrawSplashScreen();
                 }
-                else if (!this.SelectingBike)
+                else if (!SelectingBike)
                 {
-                    this.DrawNetworkStatus();
-                    if (this.CurrentMenu == "play")
+                    DrawNetworkStatus();
+                    if (CurrentMenu == "play")
                     {
-                        this.DrawPlayMenu();
+                        DrawPlayMenu();
                     }
-                    else if (this.CurrentMenu == "stageselect")
+                    else if (CurrentMenu == "stageselect")
                     {
-                        if (this.showhalloffame)
+                        if (showhalloffame)
                         {
-                            this.DrawHallOfFame();
+                            DrawHallOfFame();
                         }
                         else
                         {
-                            this.DrawStageSelect();
+                            DrawStageSelect();
                         }
                     }
                 }
-                if (this.DrawCredits)
+                if (DrawCredits)
                 {
-                    this.Parent.guiBatch.Draw(this.BlackLevel, new Rectangle(0, 30, 800, 420), Color.Black * 0.4f);
-                    this.Parent.guiBatch.Draw(this.Credits, new Vector2(0f, 10f), Color.White);
+                    Parent.guiBatch.Draw(BlackLevel, new Rectangle(0, 30, 800, 420), Color.Black * 0.4f);
+                    Parent.guiBatch.Draw(Credits, new Vector2(0f, 10f), Color.White);
                 }
-                if (this.SelectingBike)
+                if (SelectingBike)
                 {
-                    this.DrawBikeSelect();
+                    DrawBikeSelect();
                 }
-                if (this.CurrentMenu != "mainmenu")
+                if (CurrentMenu != "mainmenu")
                 {
-                    if (this.FadeMenu > 0)
+                    if (FadeMenu > 0)
                     {
-                        this.FadeMenu -= (byte)time.ElapsedGameTime.TotalMilliseconds;
+                        FadeMenu -= (byte)time.ElapsedGameTime.TotalMilliseconds;
                     }
                     else
                     {
-                        this.FadeMenu = 0;
+                        FadeMenu = 0;
                     }
                 }
-                else if (this.FadeMenu < 255)
+                else if (FadeMenu < 255)
                 {
-                    this.FadeMenu += (byte)time.ElapsedGameTime.TotalMilliseconds;
+                    FadeMenu += (byte)time.ElapsedGameTime.TotalMilliseconds;
                 }
                 else
                 {
-                    this.FadeMenu = 255;
+                    FadeMenu = 255;
                 }
-                if (this.CurrentMenu != "stageselect")
+                if (CurrentMenu != "stageselect")
                 {
-                    if (this.FadeTitle > 0)
+                    if (FadeTitle > 0)
                     {
-                        this.FadeTitle -= (byte)time.ElapsedGameTime.TotalMilliseconds;
+                        FadeTitle -= (byte)time.ElapsedGameTime.TotalMilliseconds;
                         for (int i = 0; i < 4; i++)
                         {
-                            this.Fades[i] = (float)this.FadeTitle / 255f;
+                            Fades[i] = FadeTitle / 255f;
                         }
                     }
                     else
                     {
-                        this.FadeTitle = 0;
+                        FadeTitle = 0;
                         for (int i = 0; i < 4; i++)
                         {
-                            this.Fades[i] = (float)this.FadeTitle / 255f;
+                            Fades[i] = FadeTitle / 255f;
                         }
                     }
                 }
-                else if (this.FadeTitle < 255)
+                else if (FadeTitle < 255)
                 {
-                    this.FadeTitle += (byte)time.ElapsedGameTime.TotalMilliseconds;
+                    FadeTitle += (byte)time.ElapsedGameTime.TotalMilliseconds;
                 }
-                if (this.FadeMenu > 255)
+                if (FadeMenu > 255)
                 {
-                    this.FadeMenu = 255;
+                    FadeMenu = 255;
                 }
-                if (this.FadeMenu < 0)
+                if (FadeMenu < 0)
                 {
-                    this.FadeMenu = 0;
+                    FadeMenu = 0;
                 }
-                if (this.FadeTitle > 255)
+                if (FadeTitle > 255)
                 {
-                    this.FadeTitle = 255;
+                    FadeTitle = 255;
                 }
-                if (this.FadeTitle < 0)
+                if (FadeTitle < 0)
                 {
-                    this.FadeTitle = 0;
+                    FadeTitle = 0;
                 }
-                if (this.CurrentMenu != "splashscreen" && this.CurrentMenu != "play" && !this.DrawCredits)
+                if (CurrentMenu != "splashscreen" && CurrentMenu != "play" && !DrawCredits)
                 {
-                    if (this.HideLogo)
+                    if (HideLogo)
                     {
-                        if (this.LogoOffset > -350f)
+                        if (LogoOffset > -350f)
                         {
-                            this.LogoOffset -= 15f;
+                            LogoOffset -= 15f;
                         }
                     }
-                    else if (this.LogoOffset < 0f)
+                    else if (LogoOffset < 0f)
                     {
-                        this.LogoOffset += 15f;
+                        LogoOffset += 15f;
                     }
-                    this.Parent.guiBatch.Draw(this.Parent.TexturePack.Gui_Logo, new Vector2(50f, this.LogoOffset + 50f), null, new Color(255, 255, 255) * ((float)this.FadeMenu / 255f), 0f, Vector2.Zero, 1f, SpriteEffects.None, 0f);
+                    Parent.guiBatch.Draw(Parent.TexturePack.Gui_Logo, new Vector2(50f, LogoOffset + 50f), null, new Color(255, 255, 255) * (FadeMenu / 255f), 0f, Vector2.Zero, 1f, SpriteEffects.None, 0f);
                     if (Parent.DemoMode)
                     {
-                        this.Parent.guiBatch.Draw(DemoTexture, new Vector2(50f, this.LogoOffset + 50f) + new Vector2(420, 140), Color.White * ((float)this.FadeMenu / 255f));
+                        Parent.guiBatch.Draw(DemoTexture, new Vector2(50f, LogoOffset + 50f) + new Vector2(420, 140), Color.White * (FadeMenu / 255f));
                     }
                     // PerscentageCompleate
                     float TotalMedals = 0;
@@ -710,31 +710,31 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
                     }
                     PerscentageCompleate = (CollectedMedals / TotalMedals) * 100;
                 }
-                for (int j = 0; j < this.PadLockAniamtions.Count; j++)
+                for (int j = 0; j < PadLockAniamtions.Count; j++)
                 {
-                    this.PadLockAniamtions[j].Draw(ref time, ref this.Parent.guiBatch);
-                    if (this.PadLockAniamtions[j].Sprite.getframe == 7)
+                    PadLockAniamtions[j].Draw(ref time, ref Parent.guiBatch);
+                    if (PadLockAniamtions[j].Sprite.getframe == 7)
                     {
-                        this.PadLockAniamtions.RemoveAt(j);
+                        PadLockAniamtions.RemoveAt(j);
                     }
                 }
             }
             else
             {
-                this.DrawEliteHallOfFame(time);
+                DrawEliteHallOfFame(time);
             }
-            if (this.ShowOptions && !this.DrawCredits)
+            if (ShowOptions && !DrawCredits)
             {
-                this.DrawOptions();
+                DrawOptions();
             }
-            if (!this.showhalloffame && this.CurrentMenu != "splashscreen")
+            if (!showhalloffame && CurrentMenu != "splashscreen")
             {
-                if (this.Parent.GameMusic.IsMute)
+                if (Parent.GameMusic.IsMute)
                 {
-                    this.Parent.guiBatch.Draw(this.MuteOn, new Vector2(710f, 0f), Color.White);
+                    Parent.guiBatch.Draw(MuteOn, new Vector2(710f, 0f), Color.White);
                     return;
                 }
-                this.Parent.guiBatch.Draw(this.MuteOff, new Vector2(710f, 0f), Color.White);
+                Parent.guiBatch.Draw(MuteOff, new Vector2(710f, 0f), Color.White);
             }
         }
     }
