@@ -300,7 +300,7 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
                     GhostLevelData.End((float)Game_Time_Trial_Mode_Timer.TotalMilliseconds);
                     BikeEngineAudio.Kill();
                     // The ride stops under the box: Confirm shows the leaderboard, Continue the next level's bike select
-                    MessageBoxHander.Show("Finished in " + BelreRo.Class1.Timespan_To_String(Game_Time_Trial_Mode_Timer),
+                    MessageBoxHander.Show("Finished in " + BelreRo.TimeFormat.Timespan_To_String(Game_Time_Trial_Mode_Timer),
                         () => Menus.OnCompleteLevel(true),
                         () =>
                         {
@@ -463,7 +463,7 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
             if (HUDTime)
             {
                 guiBatch.Draw(TexturePack.Gui_Timer, new Vector2(10, 10), Color.White);
-                guiBatch.DrawString(FontPack.DebugFontLarge, BelreRo.Class1.Timespan_To_String(Game_Time_Trial_Mode_Timer), new Vector2(40, 4), Color.White);
+                guiBatch.DrawString(FontPack.DebugFontLarge, BelreRo.TimeFormat.Timespan_To_String(Game_Time_Trial_Mode_Timer), new Vector2(40, 4), Color.White);
             }
             if (HUDTokens)
             {

@@ -127,8 +127,8 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
                         }
                         else
                         {
-                            Parent.guiBatch.DrawString(Parent.FontPack.DebugFont, BelreRo.Class1.Timespan_To_String(new TimeSpan(0, 0, 0, 0, (int)Parent.GloableScores.LevelScores[CurrentLevelName].Scores[i].Score)), new Vector2(522, pos + 3), Color.Black);
-                            Parent.guiBatch.DrawString(Parent.FontPack.DebugFont, BelreRo.Class1.Timespan_To_String(new TimeSpan(0, 0, 0, 0, (int)Parent.GloableScores.LevelScores[CurrentLevelName].Scores[i].Score)), new Vector2(520, pos), col);
+                            Parent.guiBatch.DrawString(Parent.FontPack.DebugFont, BelreRo.TimeFormat.Timespan_To_String(new TimeSpan(0, 0, 0, 0, (int)Parent.GloableScores.LevelScores[CurrentLevelName].Scores[i].Score)), new Vector2(522, pos + 3), Color.Black);
+                            Parent.guiBatch.DrawString(Parent.FontPack.DebugFont, BelreRo.TimeFormat.Timespan_To_String(new TimeSpan(0, 0, 0, 0, (int)Parent.GloableScores.LevelScores[CurrentLevelName].Scores[i].Score)), new Vector2(520, pos), col);
 
                         }
 
@@ -221,8 +221,8 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
                 Parent.guiBatch.DrawString(Parent.FontPack.DebugFont, Parent.ProfileOne.gamertag, new Vector2(215, 6040 + Offset + 2), Color.Black);
                 Parent.guiBatch.DrawString(Parent.FontPack.DebugFont, Parent.ProfileOne.gamertag, new Vector2(213, 6040 + Offset), Color.OrangeRed);
 
-                Parent.guiBatch.DrawString(Parent.FontPack.DebugFont, BelreRo.Class1.Timespan_To_String(MedalHandler.GetPbTime(CurrentLevelName)), new Vector2(522, 6040 + Offset + 2), Color.Black);
-                Parent.guiBatch.DrawString(Parent.FontPack.DebugFont, BelreRo.Class1.Timespan_To_String(MedalHandler.GetPbTime(CurrentLevelName)), new Vector2(520, 6040 + Offset), Color.OrangeRed);
+                Parent.guiBatch.DrawString(Parent.FontPack.DebugFont, BelreRo.TimeFormat.Timespan_To_String(MedalHandler.GetPbTime(CurrentLevelName)), new Vector2(522, 6040 + Offset + 2), Color.Black);
+                Parent.guiBatch.DrawString(Parent.FontPack.DebugFont, BelreRo.TimeFormat.Timespan_To_String(MedalHandler.GetPbTime(CurrentLevelName)), new Vector2(520, 6040 + Offset), Color.OrangeRed);
             }
 
             Parent.guiBatch.End();

@@ -187,7 +187,7 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
                             }
                             else
                             {
-                                var OutCome = Guide.BeginShowMessageBox("Stages Unavailable!", "These stages are unavailable in the demo. Would you like to buy the game?",
+                                Guide.BeginShowMessageBox("Stages Unavailable!", "These stages are unavailable in the demo. Would you like to buy the game?",
                                         new[] { "Yes", "No" }, 1, MessageBoxIcon.None, DoUWantToBuy, null);
                             }
                         }
@@ -483,25 +483,25 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
 
                 float[] Times = MedalHandler.GetTimes(LevelNames[currentLevelSelected]);
 
-                Parent.guiBatch.DrawString(Parent.FontPack.DebugFont, BelreRo.Class1.Timespan_To_String(TimeSpan.FromMilliseconds(Times[0])), new Vector2(382, 115),
+                Parent.guiBatch.DrawString(Parent.FontPack.DebugFont, BelreRo.TimeFormat.Timespan_To_String(TimeSpan.FromMilliseconds(Times[0])), new Vector2(382, 115),
                     Color.Black * FadeToLevels, 0.0f, Vector2.Zero, 0.8f, SpriteEffects.None,0);
-                Parent.guiBatch.DrawString(Parent.FontPack.DebugFont, BelreRo.Class1.Timespan_To_String(TimeSpan.FromMilliseconds(Times[0])), new Vector2(380, 113),
+                Parent.guiBatch.DrawString(Parent.FontPack.DebugFont, BelreRo.TimeFormat.Timespan_To_String(TimeSpan.FromMilliseconds(Times[0])), new Vector2(380, 113),
                     Color.White * FadeToLevels, 0.0f, Vector2.Zero, 0.8f, SpriteEffects.None, 0);
                 Parent.guiBatch.Draw(Parent.TexturePack.Medals[1],
                            new Vector2(550,100),
                            null, Color.White * FadeToLevels, 0.0f, Vector2.Zero, 0.6f,
                            SpriteEffects.None, 0);
-                Parent.guiBatch.DrawString(Parent.FontPack.DebugFont, BelreRo.Class1.Timespan_To_String(TimeSpan.FromMilliseconds(Times[1])), new Vector2(622, 115),
+                Parent.guiBatch.DrawString(Parent.FontPack.DebugFont, BelreRo.TimeFormat.Timespan_To_String(TimeSpan.FromMilliseconds(Times[1])), new Vector2(622, 115),
                     Color.Black * FadeToLevels, 0.0f, Vector2.Zero, 0.8f, SpriteEffects.None, 0);
-                Parent.guiBatch.DrawString(Parent.FontPack.DebugFont, BelreRo.Class1.Timespan_To_String(TimeSpan.FromMilliseconds(Times[1])), new Vector2(620,113),
+                Parent.guiBatch.DrawString(Parent.FontPack.DebugFont, BelreRo.TimeFormat.Timespan_To_String(TimeSpan.FromMilliseconds(Times[1])), new Vector2(620,113),
                     Color.White * FadeToLevels, 0.0f, Vector2.Zero, 0.8f, SpriteEffects.None, 0);
                 Parent.guiBatch.Draw(Parent.TexturePack.Medals[2],
                            new Vector2(440, 150),
                            null, Color.White * FadeToLevels, 0.0f, Vector2.Zero, 0.6f,
                            SpriteEffects.None, 0);
-                Parent.guiBatch.DrawString(Parent.FontPack.DebugFont, BelreRo.Class1.Timespan_To_String(TimeSpan.FromMilliseconds(Times[2])), new Vector2(512, 165),
+                Parent.guiBatch.DrawString(Parent.FontPack.DebugFont, BelreRo.TimeFormat.Timespan_To_String(TimeSpan.FromMilliseconds(Times[2])), new Vector2(512, 165),
                     Color.Black * FadeToLevels, 0.0f, Vector2.Zero, 0.8f, SpriteEffects.None, 0);
-                Parent.guiBatch.DrawString(Parent.FontPack.DebugFont, BelreRo.Class1.Timespan_To_String(TimeSpan.FromMilliseconds(Times[2])), new Vector2(510, 163),
+                Parent.guiBatch.DrawString(Parent.FontPack.DebugFont, BelreRo.TimeFormat.Timespan_To_String(TimeSpan.FromMilliseconds(Times[2])), new Vector2(510, 163),
                     Color.White * FadeToLevels, 0.0f, Vector2.Zero, 0.8f, SpriteEffects.None, 0);
 
                 Parent.guiBatch.DrawString(Parent.FontPack.DebugFont, "Personal Best", new Vector2(432, 222),

@@ -563,7 +563,7 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
             {
                 if (pb.Name.ToLower() == levelname.ToLower())
                 {
-                    return BelreRo.Class1.Timespan_To_String(new TimeSpan(0, 0, 0, 0, (int)pb.LvlTime));
+                    return BelreRo.TimeFormat.Timespan_To_String(new TimeSpan(0, 0, 0, 0, (int)pb.LvlTime));
                 }
             }
             return "00:00:000";
@@ -599,7 +599,7 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
             {
                 if (pb.Name.ToLower() == levelname.ToLower())
                 {
-                    return BelreRo.Class1.Timespan_To_String(new TimeSpan(0, 0, 0, 0, (int)pb.LvlTime));
+                    return BelreRo.TimeFormat.Timespan_To_String(new TimeSpan(0, 0, 0, 0, (int)pb.LvlTime));
                 }
             }
             return "00:00:000";

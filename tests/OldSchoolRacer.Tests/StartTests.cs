@@ -36,9 +36,9 @@ namespace OldSchoolRacer.Tests
         [Fact]
         public void TimesShowAsMinutesSecondsMilliseconds()
         {
-            Assert.Equal("00:00:000", Class1.Timespan_To_String(TimeSpan.Zero));
-            Assert.Equal("01:02:003", Class1.Timespan_To_String(new TimeSpan(0, 0, 1, 2, 3)));
-            Assert.Equal("75:00:500", Class1.Timespan_To_String(TimeSpan.FromMilliseconds(75 * 60000 + 500)));
+            Assert.Equal("00:00:000", TimeFormat.Timespan_To_String(TimeSpan.Zero));
+            Assert.Equal("01:02:003", TimeFormat.Timespan_To_String(new TimeSpan(0, 0, 1, 2, 3)));
+            Assert.Equal("75:00:500", TimeFormat.Timespan_To_String(TimeSpan.FromMilliseconds(75 * 60000 + 500)));
         }
     }
 }

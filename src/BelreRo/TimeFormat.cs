@@ -2,7 +2,7 @@ using System;
 
 namespace BelreRo
 {
-    public class Class1
+    public class TimeFormat
     {
         // "mm:ss:fff", the form the personal bests and leaderboards show
         public static string Timespan_To_String(TimeSpan time)
