@@ -393,7 +393,7 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
                 new Vector2(208, 340),
                 BodyDrawColour
                 );
-            float DT = ((Parent._BikeSet[CurrentBike]._Acceleration / (float)1200000.0f) * 8.0f);
+            float DT = ((Parent._BikeSet[CurrentBike]._Acceleration / 1200000.0f) * 8.0f);
             float DX = DT - (int)DT;
             for (int index = 0; index <= (int)DT; index++)
             {
@@ -404,7 +404,7 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
                 }
                 if (DX != 0.0f && index == (int)DT)
                 {
-                    Parent.guiBatch.Draw(TextureStar, new Vector2((393 + (26 * index)), 342), new Rectangle(0, 0, (int)((float)TextureStar.Width * DX), TextureStar.Height), Col);
+                    Parent.guiBatch.Draw(TextureStar, new Vector2((393 + (26 * index)), 342), new Rectangle(0, 0, (int)(TextureStar.Width * DX), TextureStar.Height), Col);
                 }
                 else
                 {
@@ -423,7 +423,7 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
                 new Vector2(208, 366),
                 BodyDrawColour
                 );
-            DT = ((Parent._BikeSet[CurrentBike]._Top_Speed / (float)160.0f) * 8.0f);
+            DT = ((Parent._BikeSet[CurrentBike]._Top_Speed / 160.0f) * 8.0f);
             DX = DT - (int)DT;
             for (int index = 0; index <= (int)DT; index++)
             {
@@ -434,7 +434,7 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
                 }
                 if (DX != 0.0f && index == (int)DT)
                 {
-                    Parent.guiBatch.Draw(TextureStar, new Vector2((393 + (26 * index)), 366), new Rectangle(0, 0, (int)((float)TextureStar.Width * DX), TextureStar.Height), Col);
+                    Parent.guiBatch.Draw(TextureStar, new Vector2((393 + (26 * index)), 366), new Rectangle(0, 0, (int)(TextureStar.Width * DX), TextureStar.Height), Col);
                 }
                 else
                 {
@@ -452,7 +452,7 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
                 BodyDrawColour
                 );
 
-            DT = ((Parent._BikeSet[CurrentBike]._Handling / (float)24000f) * 8.0f);
+            DT = ((Parent._BikeSet[CurrentBike]._Handling / 24000f) * 8.0f);
             DX = DT - (int)DT;
             for (int index = 0; index <= (int)DT; index++)
             {
@@ -463,7 +463,7 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
                 }
                 if (DX != 0.0f && index == (int)DT)
                 {
-                    Parent.guiBatch.Draw(TextureStar, new Vector2((393 + (26 * index)), 391), new Rectangle(0, 0, (int)((float)TextureStar.Width * DX), TextureStar.Height), Col);
+                    Parent.guiBatch.Draw(TextureStar, new Vector2((393 + (26 * index)), 391), new Rectangle(0, 0, (int)(TextureStar.Width * DX), TextureStar.Height), Col);
                 }
                 else
                 {
@@ -482,7 +482,7 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
                 BodyDrawColour
                 );
 
-            DT = ((Parent._BikeSet[CurrentBike]._Boost_Length / (float)3200f) * 8.0f);
+            DT = ((Parent._BikeSet[CurrentBike]._Boost_Length / 3200f) * 8.0f);
             if (DT == 0.0f)
             {
                 //Draw Not Available
@@ -523,7 +523,7 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
                     }
                     if (DX != 0.0f && index == (int)DT)
                     {
-                        Parent.guiBatch.Draw(TextureStar, new Vector2((393 + (26 * index)), 418), new Rectangle(0, 0, (int)((float)TextureStar.Width * DX), TextureStar.Height), Col);
+                        Parent.guiBatch.Draw(TextureStar, new Vector2((393 + (26 * index)), 418), new Rectangle(0, 0, (int)(TextureStar.Width * DX), TextureStar.Height), Col);
                     }
                     else
                     {

@@ -187,11 +187,11 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
                             TimeSpan pbTime = MedalHandler.GetPbTime(CurrentLevelName);
 
                             LargestTime = (float)pbTime.TotalMilliseconds;
-                            Smallesttime = (float)Parent.GloableScores.LevelScores[CurrentLevelName].Scores[149].Score;
+                            Smallesttime = Parent.GloableScores.LevelScores[CurrentLevelName].Scores[149].Score;
 
                             if (LargestTime > Smallesttime)
                             {
-                                LargestTime = (float)Parent.GloableScores.LevelScores[CurrentLevelName].Scores[0].Score;
+                                LargestTime = Parent.GloableScores.LevelScores[CurrentLevelName].Scores[0].Score;
 
                                 div = (Smallesttime - LargestTime) / 150;
 
@@ -417,11 +417,11 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
         void CalculateRank()
         {
 
-            Parent.GloableScores.Add_Score(Parent.ProfileOne.PrimaryKey, (float)Parent.Player1._Crashes, "_crashes");
-            Parent.GloableScores.Add_Score(Parent.ProfileOne.PrimaryKey, (float)Parent.Player1._Number_Of_Attemps, "_attempts");
+            Parent.GloableScores.Add_Score(Parent.ProfileOne.PrimaryKey, Parent.Player1._Crashes, "_crashes");
+            Parent.GloableScores.Add_Score(Parent.ProfileOne.PrimaryKey, Parent.Player1._Number_Of_Attemps, "_attempts");
             Parent.GloableScores.Add_Score(Parent.ProfileOne.PrimaryKey, Parent.Player1._Time_Spent, "_time played");
-            Parent.GloableScores.Add_Score(Parent.ProfileOne.PrimaryKey, (float)Parent.Player1._BonesBroken, "_bones broken");
-            Parent.GloableScores.Add_Score(Parent.ProfileOne.PrimaryKey, (float)Parent.Player1._Engine_Blowups, "_bikes blownup");
+            Parent.GloableScores.Add_Score(Parent.ProfileOne.PrimaryKey, Parent.Player1._BonesBroken, "_bones broken");
+            Parent.GloableScores.Add_Score(Parent.ProfileOne.PrimaryKey, Parent.Player1._Engine_Blowups, "_bikes blownup");
             
 
             EliteScoresToSendToSever.Clear();

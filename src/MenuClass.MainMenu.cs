@@ -221,15 +221,15 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
             Parent.Soundsystem.setmode("menu");
             if (Parent.GameMode_LongJump)
             {
-                MedalHandler.CheckGameMedals(CurrentLevel, (float)Parent.GameMode_Distance);
+                MedalHandler.CheckGameMedals(CurrentLevel, Parent.GameMode_Distance);
             }
             else if (Parent.GameMode_Wheely)
             {
-                MedalHandler.CheckGameMedals(CurrentLevel, (float)Parent.Player1.Score);
+                MedalHandler.CheckGameMedals(CurrentLevel, Parent.Player1.Score);
             }
             else if (Parent.GameMode_Flip)
             {
-                MedalHandler.CheckGameMedals(CurrentLevel, (float)Parent.Player1.Flip_Counter);
+                MedalHandler.CheckGameMedals(CurrentLevel, Parent.Player1.Flip_Counter);
             }
             else if (Parent.GameMode_Spinner)
             {
