@@ -137,7 +137,7 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
                         Parent.LevelSavingLoading.Load(LevelsToPlay[currentLevelSelected],false);
                         CurrentLevel = LevelNames[currentLevelSelected];
                         SelectingBike = true;
-                        BikeOffset = (int)CurrentBike * 400;
+                        BikeOffset = CurrentBike * 400;
                     }
                     for (byte i = 0; i < MaxLevelsPerSet; i++)
                     {

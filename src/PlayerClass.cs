@@ -145,13 +145,13 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
             Last_Ground_Angle = 0;
             Got_Last_Angle = false;
             Flip_Counter = 0;
-            _Max_Accelaration = Parent._BikeSet[(int)Parent.Menus.CurrentBike]._Acceleration * 0.625f;
-            _Max_Boosting_Time = Parent._BikeSet[(int)Parent.Menus.CurrentBike]._Boost_Length;
-            Max_Boost_Power = Parent._BikeSet[(int)Parent.Menus.CurrentBike]._Boost_Power;
-            _Top_Speed = Parent._BikeSet[(int)Parent.Menus.CurrentBike]._Top_Speed;
-            _Handleing = Parent._BikeSet[(int)Parent.Menus.CurrentBike]._Handling;
-            _Breaking = Parent._BikeSet[(int)Parent.Menus.CurrentBike]._Breaking;
-            _Grip = Parent._BikeSet[(int)Parent.Menus.CurrentBike]._Grip;
+            _Max_Accelaration = Parent._BikeSet[Parent.Menus.CurrentBike]._Acceleration * 0.625f;
+            _Max_Boosting_Time = Parent._BikeSet[Parent.Menus.CurrentBike]._Boost_Length;
+            Max_Boost_Power = Parent._BikeSet[Parent.Menus.CurrentBike]._Boost_Power;
+            _Top_Speed = Parent._BikeSet[Parent.Menus.CurrentBike]._Top_Speed;
+            _Handleing = Parent._BikeSet[Parent.Menus.CurrentBike]._Handling;
+            _Breaking = Parent._BikeSet[Parent.Menus.CurrentBike]._Breaking;
+            _Grip = Parent._BikeSet[Parent.Menus.CurrentBike]._Grip;
 
             HaveRest = true;
             Alive = true;
@@ -245,18 +245,18 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
             wheel2tot = 0;
             wheel1queue.Clear();
             wheel2queue.Clear();
-            if (Parent._BikeSet[(int)Parent.Menus.CurrentBike] != null)
+            if (Parent._BikeSet[Parent.Menus.CurrentBike] != null)
             {
-                TextureWheels = Parent.Content.Load<Texture2D>("imgs\\Bikes\\" + BikesLoc[Parent._BikeSet[(int)Parent.Menus.CurrentBike]._TextureId] + "\\Wheel small");
-                TextureFrame = Parent.Content.Load<Texture2D>("imgs\\Bikes\\" + BikesLoc[Parent._BikeSet[(int)Parent.Menus.CurrentBike]._TextureId] + "\\Bike small");
-                TextureShock = Parent.Content.Load<Texture2D>("imgs\\Bikes\\" + BikesLoc[Parent._BikeSet[(int)Parent.Menus.CurrentBike]._TextureId] + "\\shock");
+                TextureWheels = Parent.Content.Load<Texture2D>("imgs\\Bikes\\" + BikesLoc[Parent._BikeSet[Parent.Menus.CurrentBike]._TextureId] + "\\Wheel small");
+                TextureFrame = Parent.Content.Load<Texture2D>("imgs\\Bikes\\" + BikesLoc[Parent._BikeSet[Parent.Menus.CurrentBike]._TextureId] + "\\Bike small");
+                TextureShock = Parent.Content.Load<Texture2D>("imgs\\Bikes\\" + BikesLoc[Parent._BikeSet[Parent.Menus.CurrentBike]._TextureId] + "\\shock");
                 CreateRearShock(new Vector2(90, 53) * 0.625f + pos, 250, TextureFrame);
                 CreateFrontShock(new Vector2(110, 40) * 0.625f + pos, 250, TextureShock);
-                if (Parent._BikeSet[(int)Parent.Menus.CurrentBike]._TextureId == 2)
+                if (Parent._BikeSet[Parent.Menus.CurrentBike]._TextureId == 2)
                     CreateWheels(new Vector2(27, 35) * 0.625f + pos, new Vector2(122, 28) * 0.625f + pos, 100, TextureWheels);
-                else if (Parent._BikeSet[(int)Parent.Menus.CurrentBike]._TextureId == 3)
+                else if (Parent._BikeSet[Parent.Menus.CurrentBike]._TextureId == 3)
                     CreateWheels(new Vector2(22, 44) * 0.625f + pos, new Vector2(127, 31) * 0.625f + pos, 100, TextureWheels);
-                else if (Parent._BikeSet[(int)Parent.Menus.CurrentBike]._TextureId == 4)
+                else if (Parent._BikeSet[Parent.Menus.CurrentBike]._TextureId == 4)
                     CreateWheels(new Vector2(22, 32) * 0.625f + pos, new Vector2(127, 31) * 0.625f + pos, 100, TextureWheels);
                 else
                     CreateWheels(new Vector2(22, 30) * 0.625f + pos, new Vector2(127, 31) * 0.625f + pos, 100, TextureWheels);
@@ -271,9 +271,9 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
                 CreateWheels(new Vector2(22, 30) * 0.625f + pos, new Vector2(127, 31) * 0.625f + pos, 100, TextureWheels);
             }
 
-            if (Parent._BikeSet[(int)Parent.Menus.CurrentBike] != null)
+            if (Parent._BikeSet[Parent.Menus.CurrentBike] != null)
             {
-                if (Parent._BikeSet[(int)Parent.Menus.CurrentBike]._TextureId == 1)
+                if (Parent._BikeSet[Parent.Menus.CurrentBike]._TextureId == 1)
                     CreateFrame(new Vector2(75, 00) * 0.625f + pos, 520, TextureFrame);
                 else
                     CreateFrame(new Vector2(75, 00) * 0.625f + pos, 500, TextureFrame);
@@ -505,8 +505,8 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
             
             uint[] data = new uint[sprite.Width * sprite.Height];
             System.IO.Stream stream;
-            if(Parent._BikeSet[(int)Parent.Menus.CurrentBike]!=null)
-                stream = TitleContainer.OpenStream(Parent.Content.RootDirectory + "\\vertsdata\\bikes\\bike" + Parent._BikeSet[(int)Parent.Menus.CurrentBike]._TextureId.ToString());
+            if(Parent._BikeSet[Parent.Menus.CurrentBike]!=null)
+                stream = TitleContainer.OpenStream(Parent.Content.RootDirectory + "\\vertsdata\\bikes\\bike" + Parent._BikeSet[Parent.Menus.CurrentBike]._TextureId.ToString());
             else
                 stream = TitleContainer.OpenStream(Parent.Content.RootDirectory + "\\vertsdata\\bikes\\bike" + 0);
             XmlSerializer sw = new XmlSerializer(typeof(uint[]));
@@ -992,11 +992,11 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
             if (!Frame_body.IsStatic && Grounded && Parent.kb.IsKeyDown(Keys.Right))
             {
 
-                if (Parent._BikeSet[(int)Parent.Menus.CurrentBike]._TextureId == 0)
+                if (Parent._BikeSet[Parent.Menus.CurrentBike]._TextureId == 0)
                 {
                     Frame_body.ApplyForce(Vector2.Transform(new Vector2(0, 29 * Frame_body.Mass), Matrix.CreateRotationZ(Frame_body.Rotation)));
                 }
-                else if (Parent._BikeSet[(int)Parent.Menus.CurrentBike]._TextureId == 2)
+                else if (Parent._BikeSet[Parent.Menus.CurrentBike]._TextureId == 2)
                 {
                     Frame_body.ApplyForce(Vector2.Transform(new Vector2(0, 35 * Frame_body.Mass), Matrix.CreateRotationZ(Frame_body.Rotation)));
                 }
@@ -1009,11 +1009,11 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
             if (!Frame_body.IsStatic && Grounded && FlipAmount > 0.1f)
             {
 
-                if (Parent._BikeSet[(int)Parent.Menus.CurrentBike]._TextureId == 0)
+                if (Parent._BikeSet[Parent.Menus.CurrentBike]._TextureId == 0)
                 {
                     Frame_body.ApplyForce(Vector2.Transform(new Vector2(0, 29 * Frame_body.Mass), Matrix.CreateRotationZ(Frame_body.Rotation)));
                 }
-                else if (Parent._BikeSet[(int)Parent.Menus.CurrentBike]._TextureId == 2)
+                else if (Parent._BikeSet[Parent.Menus.CurrentBike]._TextureId == 2)
                 {
                     Frame_body.ApplyForce(Vector2.Transform(new Vector2(0, 35 * Frame_body.Mass),Matrix.CreateRotationZ(Frame_body.Rotation)));
                 }
