@@ -393,18 +393,18 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
                 new Vector2(208, 340),
                 BodyDrawColour
                 );
-            float DT = ((Parent._BikeSet[CurrentBike]._Acceleration / 1200000.0f) * 8.0f);
-            float DX = DT - (int)DT;
-            for (int index = 0; index <= (int)DT; index++)
+            float Stars = ((Parent._BikeSet[CurrentBike]._Acceleration / 1200000.0f) * 8.0f);
+            float StarPart = Stars - (int)Stars;
+            for (int index = 0; index <= (int)Stars; index++)
             {
                 Color Col = new Color(255, 0, 0);
                 if (AllowedToPlay == false)
                 {
                     Col = new Color(255, 255, 255) * 0.5f;
                 }
-                if (DX != 0.0f && index == (int)DT)
+                if (StarPart != 0.0f && index == (int)Stars)
                 {
-                    Parent.guiBatch.Draw(TextureStar, new Vector2((393 + (26 * index)), 342), new Rectangle(0, 0, (int)(TextureStar.Width * DX), TextureStar.Height), Col);
+                    Parent.guiBatch.Draw(TextureStar, new Vector2((393 + (26 * index)), 342), new Rectangle(0, 0, (int)(TextureStar.Width * StarPart), TextureStar.Height), Col);
                 }
                 else
                 {
@@ -423,18 +423,18 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
                 new Vector2(208, 366),
                 BodyDrawColour
                 );
-            DT = ((Parent._BikeSet[CurrentBike]._Top_Speed / 160.0f) * 8.0f);
-            DX = DT - (int)DT;
-            for (int index = 0; index <= (int)DT; index++)
+            Stars = ((Parent._BikeSet[CurrentBike]._Top_Speed / 160.0f) * 8.0f);
+            StarPart = Stars - (int)Stars;
+            for (int index = 0; index <= (int)Stars; index++)
             {
                 Color Col = new Color(255, 138, 0);
                 if (AllowedToPlay == false)
                 {
                     Col = new Color(255, 255, 255) * 0.5f;
                 }
-                if (DX != 0.0f && index == (int)DT)
+                if (StarPart != 0.0f && index == (int)Stars)
                 {
-                    Parent.guiBatch.Draw(TextureStar, new Vector2((393 + (26 * index)), 366), new Rectangle(0, 0, (int)(TextureStar.Width * DX), TextureStar.Height), Col);
+                    Parent.guiBatch.Draw(TextureStar, new Vector2((393 + (26 * index)), 366), new Rectangle(0, 0, (int)(TextureStar.Width * StarPart), TextureStar.Height), Col);
                 }
                 else
                 {
@@ -452,18 +452,18 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
                 BodyDrawColour
                 );
 
-            DT = ((Parent._BikeSet[CurrentBike]._Handling / 24000f) * 8.0f);
-            DX = DT - (int)DT;
-            for (int index = 0; index <= (int)DT; index++)
+            Stars = ((Parent._BikeSet[CurrentBike]._Handling / 24000f) * 8.0f);
+            StarPart = Stars - (int)Stars;
+            for (int index = 0; index <= (int)Stars; index++)
             {
                 Color Col = new Color(255, 210, 0);
                 if (AllowedToPlay == false)
                 {
                     Col = new Color(255, 255, 255) * 0.5f;
                 }
-                if (DX != 0.0f && index == (int)DT)
+                if (StarPart != 0.0f && index == (int)Stars)
                 {
-                    Parent.guiBatch.Draw(TextureStar, new Vector2((393 + (26 * index)), 391), new Rectangle(0, 0, (int)(TextureStar.Width * DX), TextureStar.Height), Col);
+                    Parent.guiBatch.Draw(TextureStar, new Vector2((393 + (26 * index)), 391), new Rectangle(0, 0, (int)(TextureStar.Width * StarPart), TextureStar.Height), Col);
                 }
                 else
                 {
@@ -482,8 +482,8 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
                 BodyDrawColour
                 );
 
-            DT = ((Parent._BikeSet[CurrentBike]._Boost_Length / 3200f) * 8.0f);
-            if (DT == 0.0f)
+            Stars = ((Parent._BikeSet[CurrentBike]._Boost_Length / 3200f) * 8.0f);
+            if (Stars == 0.0f)
             {
                 //Draw Not Available
                 Parent.guiBatch.DrawString(Parent.FontPack.DebugFont,
@@ -509,8 +509,8 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
             }
             else
             {
-                DX = DT - (int)DT;
-                for (int index = 0; index <= (int)DT; index++)
+                StarPart = Stars - (int)Stars;
+                for (int index = 0; index <= (int)Stars; index++)
                 {
                     Color Col = new Color(0, 180, 255);
                     if (CurrentBike == 0)
@@ -521,9 +521,9 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
                     {
                         Col = new Color(255, 255, 255) * 0.5f;
                     }
-                    if (DX != 0.0f && index == (int)DT)
+                    if (StarPart != 0.0f && index == (int)Stars)
                     {
-                        Parent.guiBatch.Draw(TextureStar, new Vector2((393 + (26 * index)), 418), new Rectangle(0, 0, (int)(TextureStar.Width * DX), TextureStar.Height), Col);
+                        Parent.guiBatch.Draw(TextureStar, new Vector2((393 + (26 * index)), 418), new Rectangle(0, 0, (int)(TextureStar.Width * StarPart), TextureStar.Height), Col);
                     }
                     else
                     {

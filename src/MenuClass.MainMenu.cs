@@ -544,14 +544,14 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
                     if (new Rectangle(300, 80, 200, 100).Contains(t))
                     {
 
-                        float xq = t.X - 300;
-                        xq = (xq / 200f) * 15 + 5;
+                        float sensitivity = t.X - 300;
+                        sensitivity = (sensitivity / 200f) * 15 + 5;
 
-                        if (xq < 5)
+                        if (sensitivity < 5)
                         {
-                            xq = 5;
+                            sensitivity = 5;
                         }
-                        Parent.TouchSensitivity = xq;
+                        Parent.TouchSensitivity = sensitivity;
                     }
                 }
 
@@ -570,14 +570,14 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
                     if (new Rectangle(300, 80, 200, 100).Contains(t))
                     {
 
-                        float xq = t.X - 300;
-                        xq = (xq / 200f) * 15 + 5;
+                        float sensitivity = t.X - 300;
+                        sensitivity = (sensitivity / 200f) * 15 + 5;
 
-                        if (xq < 5)
+                        if (sensitivity < 5)
                         {
-                            xq = 5;
+                            sensitivity = 5;
                         }
-                        Parent.AccelerometerSensitivity = xq;
+                        Parent.AccelerometerSensitivity = sensitivity;
                     }
 
 

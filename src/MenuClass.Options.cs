@@ -91,25 +91,25 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
 
             if (Parent.gameMouse.Clicked_Left())
             {
-                Point J = new Point((int)Parent.gameMouse.pos.X, (int)Parent.gameMouse.pos.Y);
-                if (new Rectangle(600, 210, 200, 70).Contains(J))
+                Point tap = new Point((int)Parent.gameMouse.pos.X, (int)Parent.gameMouse.pos.Y);
+                if (new Rectangle(600, 210, 200, 70).Contains(tap))
                 {
                     LoadedTexture = false;
                     Configurcontrols = 1;
                 }
 
-                if (new Rectangle(600, 410, 200, 70).Contains(J))
+                if (new Rectangle(600, 410, 200, 70).Contains(tap))
                 {
                     LoadedTexture = false;
                     Configurcontrols = 2;
                 }
 
-                if (new Rectangle(0, 90, 800, 180).Contains(J))
+                if (new Rectangle(0, 90, 800, 180).Contains(tap))
                 {
                     Parent.UseAccelerometer = true;
                 }
 
-                if (new Rectangle(0, 290, 800, 180).Contains(J))
+                if (new Rectangle(0, 290, 800, 180).Contains(tap))
                 {
                     Parent.UseAccelerometer = false;
                 }
@@ -304,39 +304,39 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
 
             if (Parent.gameMouse.Points.Count > 0)
             {
-                Point J = new Point((int)Parent.gameMouse.Points[0].Position.X, (int)Parent.gameMouse.Points[0].Position.Y);
+                Point tap = new Point((int)Parent.gameMouse.Points[0].Position.X, (int)Parent.gameMouse.Points[0].Position.Y);
 
-                if (new Rectangle(190, 104, 220, 60).Contains(J))
+                if (new Rectangle(190, 104, 220, 60).Contains(tap))
                 {
-                    float A = J.X - 200;
-                    A /= 200;
-                    if (A < 0)
+                    float volume = tap.X - 200;
+                    volume /= 200;
+                    if (volume < 0)
                     {
-                        A = 0;
+                        volume = 0;
                     }
-                    if (A > 1)
+                    if (volume > 1)
                     {
-                        A = 1;
+                        volume = 1;
                     }
 
-                    Parent.GameMusic.Volume = A;
+                    Parent.GameMusic.Volume = volume;
                 }
 
 
-                if (new Rectangle(190, 244, 220, 60).Contains(J))
+                if (new Rectangle(190, 244, 220, 60).Contains(tap))
                 {
-                    float A = J.X - 200;
-                    A /= 200;
-                    if (A < 0)
+                    float volume = tap.X - 200;
+                    volume /= 200;
+                    if (volume < 0)
                     {
-                        A = 0;
+                        volume = 0;
                     }
-                    if (A > 1)
+                    if (volume > 1)
                     {
-                        A = 1;
+                        volume = 1;
                     }
 
-                    SoundEffect.MasterVolume = A;
+                    SoundEffect.MasterVolume = volume;
                 }
             }
         }
