@@ -678,7 +678,7 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
             else
             {
                 TimeSinceLastSentScores += dt;
-                if (TimeSinceLastSentScores > 30.0f)
+                if (TimeSinceLastSentScores > WaitBetweenSendScores)
                 {
                     TimeSinceLastSentScores = 0.0f;
                     SendScores = true;

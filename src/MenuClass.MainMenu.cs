@@ -74,7 +74,7 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
             {
                 score = Math.Abs(score);
             }
-            TimeSinceLastSentScores = 30;
+            TimeSinceLastSentScores = WaitBetweenSendScores;
             if (!Parent._Req_Add_Score && score != 0)
             {
                 Parent._Req_Add_Score = true;
