@@ -11,8 +11,6 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
 {
     public partial class MenuClass
     {
-        private const int MaxButtons = 10;
-
         private const int MaxLevelsPerSet = 5;
 
         public List<PadLockAnitamionStru> PadLockAniamtions = new List<PadLockAnitamionStru>();
