@@ -140,7 +140,7 @@ namespace The_Gravity_Effect_2_The_Rise_Of_The
                     Parent.Player1._BonesBroken = 0;
                     Parent.HUDBoostBar = 0;
                     Parent.HUDTiltMeter = false;
-                    Parent.HUDTime = true; ;
+                    Parent.HUDTime = true;
                     Parent.HUDTokens = true;
                     Parent._Showing_Tutorial_Number = 0;
                     CurrentMenu = "mainmenu";
