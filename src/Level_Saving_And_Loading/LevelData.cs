@@ -20,13 +20,13 @@ namespace Level_Saving_And_Loading
         public string Default_File_Loc = "";
         public Game1 parent;
 
-        public LevelData(Game1 TheParent,string BlackLevelLoc)
+        public LevelData(Game1 TheParent,string DefaultFileLoc)
         {
             parent = TheParent;
-            Default_File_Loc = BlackLevelLoc;
+            Default_File_Loc = DefaultFileLoc;
         }
 
-        bool ld;
+        bool LoadFromStorageDevice;
         string filen;
         
         public void Load(string file,bool loadfromstoragedevice)
@@ -37,7 +37,7 @@ namespace Level_Saving_And_Loading
             parent.GameMode_Spinner = false;
             parent.GameMode_Wheely = false;
             parent._Thread_Physics_LoadMapRequest = true;
-            ld = loadfromstoragedevice;
+            LoadFromStorageDevice = loadfromstoragedevice;
             parent._Thread_Physics_SavePath = file;
      
         }
@@ -53,7 +53,6 @@ namespace Level_Saving_And_Loading
                 parent.physicsSimulator.Clear();
                 XmlSerializer deserializer = new XmlSerializer(typeof(Datuma));
                 // Deserialize (convert) the XML data into an actual object.
-                Level = new Datuma();
                 Level = (Datuma)deserializer.Deserialize(stream);
 
                 parent.Level_Editor_Texture_Set = Level.Level_Editor_Set;
